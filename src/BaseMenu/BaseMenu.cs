@@ -1,0 +1,102 @@
+using System.Windows.Forms;
+
+namespace BaseMenu
+{
+    /// <summary>
+    /// The soft-key menu panel: a title on top, the items of one page in a vertical strip, and
+    /// back, next and home buttons at the bottom. A page is the MenuItems array of a
+    /// m_ToolStripButtonTextBox; the item whose page is shown is active_ToolStripButtonTextBox.
+    /// </summary>
+    public partial class BaseMenu : UserControl
+    {
+        private m_ToolStripButtonTextBox _active_ToolStripButtonTextBox = null;
+        private ToolStripItem[] _HomeMenuItems = null;
+        private string _HomeTitle = null;
+
+        public BaseMenu()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The item whose page MenuNext_TB shows and from which MenuBack_TB steps back.
+        /// </summary>
+        public m_ToolStripButtonTextBox active_ToolStripButtonTextBox
+        {
+            get { return _active_ToolStripButtonTextBox; }
+            set { _active_ToolStripButtonTextBox = value; }
+        }
+
+        /// <summary>
+        /// Shows the active item's page under its MenuTitle (its Text where it has none), with the
+        /// back, next and home buttons that the item allows.
+        /// </summary>
+        public void MenuNext_TB()
+        {
+            m_ToolStripButtonTextBox tItem = active_ToolStripButtonTextBox;
+            if (tItem == null || tItem.MenuItems == null) return;
+            // The first page left is the home page, so its title is kept for the way back.
+            if (_HomeTitle == null)
+                _HomeTitle = label_MenuTitle.Text;
+            if (tItem.HomeMenuItems != null)
+                _HomeMenuItems = tItem.HomeMenuItems;
+            ShowPage(tItem.MenuItems, string.IsNullOrEmpty(tItem.MenuTitle) ? tItem.Text : tItem.MenuTitle);
+            ToolStripButton_back.Visible = tItem.Backalivable;
+            ToolStripButton_next.Visible = tItem.Nextalivable;
+            ToolStripButton_home.Visible = tItem.Homealivable;
+        }
+
+        /// <summary>
+        /// Shows the page that holds the active item: its mother item's page, the mother becoming
+        /// the active item, or the home page for a top-level item.
+        /// </summary>
+        public void MenuBack_TB()
+        {
+            if (active_ToolStripButtonTextBox == null) return;
+            if (active_ToolStripButtonTextBox.MotherItem_TB != null)
+            {
+                active_ToolStripButtonTextBox = active_ToolStripButtonTextBox.MotherItem_TB;
+                MenuNext_TB();
+            }
+            else
+                MenuHome_TB();
+        }
+
+        /// <summary>
+        /// Shows the home page under its own title, with the three buttons hidden.
+        /// </summary>
+        public void MenuHome_TB()
+        {
+            if (_HomeMenuItems == null) return;
+            active_ToolStripButtonTextBox = null;
+            ShowPage(_HomeMenuItems, _HomeTitle);
+            ToolStripButton_back.Visible = false;
+            ToolStripButton_next.Visible = false;
+            ToolStripButton_home.Visible = false;
+        }
+
+        private void ShowPage(ToolStripItem[] iItems, string iTitle)
+        {
+            toolStrip_Items.SuspendLayout();
+            toolStrip_Items.Items.Clear();
+            toolStrip_Items.Items.AddRange(iItems);
+            toolStrip_Items.ResumeLayout();
+            label_MenuTitle.Text = iTitle;
+        }
+
+        private void ToolStripButton_back_Click(object sender, System.EventArgs e)
+        {
+            MenuBack_TB();
+        }
+
+        private void ToolStripButton_next_Click(object sender, System.EventArgs e)
+        {
+            MenuNext_TB();
+        }
+
+        private void ToolStripButton_home_Click(object sender, System.EventArgs e)
+        {
+            MenuHome_TB();
+        }
+    }
+}

@@ -1,0 +1,127 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AnalyzerStandIn;
+using VNARemote;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// One user-interface thread with its own message loop, as the program has, so that the
+    /// controls' timers and sweeps run while a test waits.
+    /// </summary>
+    public static class Ui
+    {
+        private static Form iHost;
+        private static readonly object iLocker = new object();
+
+        /// <summary>
+        /// Started on first use, not in a static constructor: the new thread reads iHost, which
+        /// would wait for that constructor to end.
+        /// </summary>
+        private static Form Host
+        {
+            get
+            {
+                lock (iLocker)
+                {
+                    if (iHost == null) Start();
+                    return iHost;
+                }
+            }
+        }
+
+        private static void Start()
+        {
+            ManualResetEvent tReady = new ManualResetEvent(false);
+            Thread tThread = new Thread(() =>
+            {
+                iHost = new Form();
+                IntPtr tHandle = iHost.Handle;
+                tReady.Set();
+                Application.Run();
+            });
+            tThread.IsBackground = true;
+            tThread.SetApartmentState(ApartmentState.STA);
+            tThread.Start();
+            tReady.WaitOne();
+        }
+
+        public static T Run<T>(Func<T> iFunc)
+        {
+            return (T)Host.Invoke(iFunc);
+        }
+
+        public static void Run(Action iAction)
+        {
+            Host.Invoke(iAction);
+        }
+
+        /// <summary>
+        /// Waits until the condition, checked on the user-interface thread, holds.
+        /// </summary>
+        public static bool WaitFor(Func<bool> iCondition, int iTimeout = 15000)
+        {
+            DateTime tEnd = DateTime.Now.AddMilliseconds(iTimeout);
+            while (DateTime.Now < tEnd)
+            {
+                if (Run(iCondition)) return true;
+                Thread.Sleep(50);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// A press on a control, as a click of the mouse raises it.
+        /// </summary>
+        public static void Press(Control iControl)
+        {
+            Run(() => Call(iControl, "OnClick", EventArgs.Empty));
+        }
+
+        public static object Call(object iTarget, string iMethod, params object[] iArgs)
+        {
+            return iTarget.GetType().GetMethod(iMethod, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(iTarget, iArgs);
+        }
+
+        public static T Field<T>(object iTarget, string iName)
+        {
+            for (Type tType = iTarget.GetType(); tType != null; tType = tType.BaseType)
+            {
+                FieldInfo tField = tType.GetField(iName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (tField != null) return (T)tField.GetValue(iTarget);
+            }
+            throw new ArgumentException(iName);
+        }
+    }
+
+    /// <summary>
+    /// The analyzer stand-in on a free loopback port, with Remote open on it.
+    /// </summary>
+    public class AnalyzerFixture : IDisposable
+    {
+        public AnalyzerServer Analyzer = new AnalyzerServer();
+        public string ResourceName;
+
+        public AnalyzerFixture()
+        {
+            ResourceName = "TCPIP::127.0.0.1::" + Analyzer.Start(0) + "::SOCKET";
+            Remote.Open(ResourceName);
+        }
+
+        public void Dispose()
+        {
+            Remote.Close();
+            Analyzer.Stop();
+        }
+    }
+
+    [CollectionDefinition("Analyzer")]
+    public class AnalyzerCollection : ICollectionFixture<AnalyzerFixture>
+    {
+    }
+}

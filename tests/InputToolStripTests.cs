@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Base.Types;
+using VectorStarExpand.Display;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Analyzer")]
+    public class InputToolStripTests
+    {
+        private static InputToolStrip NewStrip(Form iForm, UnitType iUnitType)
+        {
+            InputToolStrip tStrip = new InputToolStrip();
+            iForm.Controls.Add(tStrip);
+            iForm.Show();
+            tStrip.SetUnitType = iUnitType;
+            return tStrip;
+        }
+
+        private static TextBox TextOf(InputToolStrip iStrip)
+        {
+            return (TextBox)iStrip.Controls["textBox1"];
+        }
+
+        [Fact]
+        public void TypedFrequencyIsSubmittedAndRedrawnInThePickedUnit()
+        {
+            List<string> tSubmitted = new List<string>();
+            InputToolStrip.Confirm_EventHandler tHandler = (s, e) => tSubmitted.Add(((InputToolStrip)s).Value + " " + ((InputToolStrip)s).Unit);
+            InputToolStrip.Submit += tHandler;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (Form tForm = new Form())
+                    {
+                        InputToolStrip tStrip = NewStrip(tForm, UnitType.Freq);
+                        TextOf(tStrip).Text = "2.5 GHz";
+                        Ui.Call(TextOf(tStrip), "OnKeyDown", new KeyEventArgs(Keys.Return));
+                        Assert.Equal(new[] { "2.5 GHz" }, tSubmitted);
+
+                        // A unit pick keeps the number and redraws it under the new unit, as a
+                        // unit key ends an entry.
+                        ComboBox tUnits = (ComboBox)tStrip.Controls["unitCell1"].Controls[0];
+                        tUnits.SelectedItem = "MHz";
+                        Assert.Equal("2.5 MHz", TextOf(tStrip).Text);
+                        Assert.Equal(2.5e6, tStrip.Value * 1e6);
+                    }
+                });
+            }
+            finally
+            {
+                InputToolStrip.Submit -= tHandler;
+            }
+        }
+
+        [Fact]
+        public void FineAndCoarseStepsFollowTheRulesAndSubmit()
+        {
+            List<double> tSubmitted = new List<double>();
+            InputToolStrip tStrip = null;
+            InputToolStrip.Confirm_EventHandler tHandler = (s, e) => { if (s == tStrip) tSubmitted.Add(tStrip.Value); };
+            InputToolStrip.Submit += tHandler;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (Form tForm = new Form())
+                    {
+                        tStrip = NewStrip(tForm, UnitType.Decimal);
+                        tStrip.Value = 10;
+                        // Fine up adds 1; coarse down takes 80 % and rounds up.
+                        ((Button)tStrip.Controls["adjustButton_Small"].Controls["button_Up"]).PerformClick();
+                        ((Button)tStrip.Controls["adjustButton_Large"].Controls["button_Down"]).PerformClick();
+                        Assert.Equal(new double[] { 11, 9 }, tSubmitted);
+                        Assert.Equal("9", TextOf(tStrip).Text);
+                    }
+                });
+            }
+            finally
+            {
+                InputToolStrip.Submit -= tHandler;
+            }
+        }
+
+        [Fact]
+        public void KeyFilterRefusesASecondDecimalPoint()
+        {
+            Ui.Run(() =>
+            {
+                using (Form tForm = new Form())
+                {
+                    InputToolStrip tStrip = NewStrip(tForm, UnitType.Freq);
+                    TextOf(tStrip).Text = "2.5";
+                    TextOf(tStrip).SelectionStart = 3;
+                    KeyPressEventArgs tPoint = new KeyPressEventArgs('.');
+                    Ui.Call(TextOf(tStrip), "OnKeyPress", tPoint);
+                    Assert.True(tPoint.Handled);
+                    KeyPressEventArgs tDigit = new KeyPressEventArgs('7');
+                    Ui.Call(TextOf(tStrip), "OnKeyPress", tDigit);
+                    Assert.False(tDigit.Handled);
+                }
+            });
+        }
+    }
+}
