@@ -131,16 +131,14 @@ namespace VectorStarExpand
         }
 
         /// <summary>
-        /// At exit every shown channel stops sweeping and saves its chart, settings and ripple
-        /// bands, and the settings are written back.
+        /// At exit every shown channel saves its chart, settings and ripple bands, and the
+        /// settings are written back.
         /// </summary>
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             foreach (ChannelControl tChannel in iChannels)
             {
-                if (tChannel == null) continue;
-                tChannel.iCHConfig.IsSuspendSweep = true;
-                if (!tChannel.Visible) continue;
+                if (tChannel == null || !tChannel.Visible) continue;
                 tChannel.SerializeChannel();
                 tChannel.SaveTraceRippleBands();
             }

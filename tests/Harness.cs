@@ -1,8 +1,13 @@
 using System;
+using System.IO;
+using System.Text.RegularExpressions;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Linq;
+using System.Windows.Forms.DataVisualization.Charting;
 using AnalyzerStandIn;
+using VectorStarExpand.Display;
 using VNARemote;
 using Xunit;
 
@@ -115,8 +120,63 @@ namespace Tests
 
         public void Dispose()
         {
+            Reset();
             Remote.Close();
             Analyzer.Stop();
+        }
+
+        /// <summary>
+        /// A fresh start: the analyzer back to its defaults, and no saved channels or settings
+        /// beside the program (under the test host, the folder of the test host).
+        /// </summary>
+        public void Reset()
+        {
+            Remote.Write("*RST");
+            foreach (string tFile in Directory.GetFiles(Application.StartupPath))
+            {
+                string tName = Path.GetFileName(tFile);
+                if (tName == "Config.xml" || Regex.IsMatch(tName, @"^CH\d(_Config|_Trace\d+)?$"))
+                    File.Delete(tFile);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A form holding a channel as the program shows it.
+    /// </summary>
+    public class ChannelForm : IDisposable
+    {
+        public Form Form;
+        public ChannelControl Channel;
+
+        public ChannelForm(string iName = "CH1")
+        {
+            Ui.Run(() =>
+            {
+                Form = new Form() { ClientSize = new System.Drawing.Size(900, 600) };
+                Channel = new ChannelControl() { Dock = DockStyle.Fill };
+                Channel.ChannelName = iName;
+                Form.Controls.Add(Channel);
+                Form.Show();
+            });
+        }
+
+        public Chart Chart
+        {
+            get { return Ui.Field<Chart>(Channel, "chart1"); }
+        }
+
+        /// <summary>
+        /// The values of a trace, read on the user-interface thread.
+        /// </summary>
+        public double[] Values(string iTrace)
+        {
+            return Ui.Run(() => Chart.Series[iTrace].Points.ToArray().Select(p => p.YValues[0]).ToArray());
+        }
+
+        public void Dispose()
+        {
+            Ui.Run(() => Form.Dispose());
         }
     }
 

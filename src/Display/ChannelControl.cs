@@ -200,9 +200,20 @@ namespace VectorStarExpand.Display
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing)
             {
-                components.Dispose();
+                // The CHConfig events are static: a disposed channel must stop answering them.
+                CHConfig.UpdateChannelInfor -= new CHConfig.UpdateChannelInforEvent_EventHandler(CHConfig_UpdateChannelInfor);
+                CHConfig.NeedRRelayoutEvent -= new CHConfig.NeedRelayout_EventHandler(CHConfig_NeedRRelayoutEvent);
+                CHConfig.TriggerSweepEvent -= new CHConfig.TriggerSweep_EventHandler(CHConfig_TriggerSweepEvent);
+                CHConfig.AlignMarkersEvent -= new CHConfig.AlignMarkerTable_EventHandler(CHConfig_AlignMarkersEvent);
+                CHConfig.HideShowTracesEvent -= new CHConfig.HideShowTrace_EventHandler(CHConfig_HideShowTracesEvent);
+                CHConfig.MarkerSearchTypeChanged -= new CHConfig.MarkerSearchTypeChanged_EventHandler(CHConfig_MarkerSearchTypeChanged);
+                CHConfig.UpdateCalibrationInforEvent -= new CHConfig.UpdateCalibrationInforEvent_EventHandler(CHConfig_UpdateCalibrationInforEvent);
+                CHConfig.MarkerFontChanged -= new CHConfig.MarkerFontChanged_EventHandler(CHConfig_MarkerFontChanged);
+                iCHConfig.IsSuspendSweep = true;
+                if (components != null)
+                    components.Dispose();
             }
             base.Dispose(disposing);
         }

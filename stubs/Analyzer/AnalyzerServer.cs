@@ -165,6 +165,13 @@ namespace AnalyzerStandIn
                     return iErrors.Count > 0 ? iErrors.Dequeue() : "0,\"No error\"";
                 if (tKey == "*IDN")
                     return "Stand-in,Network Analyzer,0,1.0";
+                if (tKey == "*RST")
+                {
+                    lock (Channels)
+                        Channels.Clear();
+                    ChannelCount = 1;
+                    return null;
+                }
                 string tAnswer;
                 if (tKey == "DISP:COUN")
                 {
