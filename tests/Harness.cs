@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Windows.Forms.DataVisualization.Charting;
 using AnalyzerStandIn;
+using VectorStarExpand;
 using VectorStarExpand.Display;
 using VNARemote;
 using Xunit;
@@ -172,6 +173,73 @@ namespace Tests
         public double[] Values(string iTrace)
         {
             return Ui.Run(() => Chart.Series[iTrace].Points.ToArray().Select(p => p.YValues[0]).ToArray());
+        }
+
+        public void Dispose()
+        {
+            Ui.Run(() => Form.Dispose());
+        }
+    }
+
+    /// <summary>
+    /// The program as it starts: its settings on the analyzer stand-in, the analyzer opened and
+    /// the main window shown, CH1 loaded.
+    /// </summary>
+    public class App : IDisposable
+    {
+        public Config Config;
+        public MainForm Form;
+
+        public App(AnalyzerFixture iFixture)
+        {
+            Config = File.Exists(Program.ConfigPath) ? Program.LoadConfig() : new Config();
+            Config.ResourceName = iFixture.ResourceName;
+            Assert.Null(Program.OpenAnalyzer(Config));
+            Ui.Run(() =>
+            {
+                Form = new MainForm(Config);
+                Form.Show();
+            });
+            Assert.True(Ui.WaitFor(() => CH(1).iCHConfig.IsReady && CH(1).activeTrace != null));
+        }
+
+        public VectorStarExpand.MainMenu Menu
+        {
+            get { return Ui.Field<VectorStarExpand.MainMenu>(Form, "mainMenu1"); }
+        }
+
+        public InputToolStrip InputBar
+        {
+            get { return Ui.Field<InputToolStrip>(Form, "inputToolStrip1"); }
+        }
+
+        public ChannelControl CH(int iIndex)
+        {
+            return Ui.Field<ChannelControl[]>(Form, "iChannels")[iIndex - 1];
+        }
+
+        public Chart Chart(int iIndex)
+        {
+            return Ui.Field<Chart>(CH(iIndex), "chart1");
+        }
+
+        public double[] Values(int iIndex, string iTrace)
+        {
+            return Ui.Run(() => Chart(iIndex).Series[iTrace].Points.ToArray().Select(p => p.YValues[0]).ToArray());
+        }
+
+        /// <summary>
+        /// Presses an item that takes input, types the text into the input bar and presses Enter.
+        /// </summary>
+        public void Input(Control iItem, string iText)
+        {
+            Ui.Press(iItem);
+            Ui.Run(() =>
+            {
+                TextBox tText = (TextBox)InputBar.Controls["textBox1"];
+                tText.Text = iText;
+                Ui.Call(tText, "OnKeyDown", new KeyEventArgs(Keys.Return));
+            });
         }
 
         public void Dispose()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Base.Types;
 using VectorStarExpand.Display;
@@ -43,8 +44,11 @@ namespace Tests
 
                         // A unit pick keeps the number and redraws it under the new unit, as a
                         // unit key ends an entry.
-                        ComboBox tUnits = (ComboBox)tStrip.Controls["unitCell1"].Controls[0];
-                        tUnits.SelectedItem = "MHz";
+                        Control tUnitCell = tStrip.Controls["unitCell1"];
+                        Ui.Call(tUnitCell.Controls["label_Unit"], "OnClick", EventArgs.Empty);
+                        ContextMenuStrip tUnits = Ui.Field<ContextMenuStrip>(tUnitCell, "contextMenuStrip_Units");
+                        Assert.Equal(new[] { "GHz", "MHz", "KHz", "Hz" }, tUnits.Items.Cast<ToolStripItem>().Select(i => i.Text));
+                        tUnits.Items["MHz"].PerformClick();
                         Assert.Equal("2.5 MHz", TextOf(tStrip).Text);
                         Assert.Equal(2.5e6, tStrip.Value * 1e6);
                     }

@@ -17,21 +17,28 @@ namespace BaseMenu
 
         private void InitializeComponent()
         {
-            this.comboBox_Unit = new System.Windows.Forms.ComboBox();
+            this.components = new System.ComponentModel.Container();
+            this.label_Unit = new System.Windows.Forms.Label();
+            this.contextMenuStrip_Units = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.SuspendLayout();
             // 
-            // comboBox_Unit
+            // label_Unit
             // 
-            this.comboBox_Unit.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.comboBox_Unit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBox_Unit.Font = new System.Drawing.Font("SimSun", 14F);
-            this.comboBox_Unit.Name = "comboBox_Unit";
-            this.comboBox_Unit.TabIndex = 0;
-            this.comboBox_Unit.SelectedIndexChanged += new System.EventHandler(this.comboBox_Unit_SelectedIndexChanged);
+            this.label_Unit.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.label_Unit.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.label_Unit.Font = new System.Drawing.Font("SimSun", 14F);
+            this.label_Unit.Name = "label_Unit";
+            this.label_Unit.TabIndex = 0;
+            this.label_Unit.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.label_Unit.Click += new System.EventHandler(this.label_Unit_Click);
+            // 
+            // contextMenuStrip_Units
+            // 
+            this.contextMenuStrip_Units.Name = "contextMenuStrip_Units";
             // 
             // UnitCell
             // 
-            this.Controls.Add(this.comboBox_Unit);
+            this.Controls.Add(this.label_Unit);
             this.Name = "UnitCell";
             this.Size = new System.Drawing.Size(68, 35);
             this.ResumeLayout(false);
@@ -39,6 +46,7 @@ namespace BaseMenu
 
         #endregion
 
-        private System.Windows.Forms.ComboBox comboBox_Unit;
+        private System.Windows.Forms.Label label_Unit;
+        private System.Windows.Forms.ContextMenuStrip contextMenuStrip_Units;
     }
 }

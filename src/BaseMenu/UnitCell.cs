@@ -1,12 +1,14 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using Base.Types;
 
 namespace BaseMenu
 {
     /// <summary>
-    /// The unit picker of the input bar. It lists the units of its SetUnitType (Freq: GHz, MHz,
-    /// KHz, Hz; dbM: dBm; Percent: %; others none); a pick sets Unit and raises UnitChanged.
+    /// The unit picker of the input bar. A press on it lists the units of its SetUnitType (Freq:
+    /// GHz, MHz, KHz, Hz; dbM: dBm; Percent: %; others none); a pick, even of the unit shown, sets
+    /// Unit and raises UnitChanged, so that it ends an entry as a unit key does.
     /// </summary>
     public partial class UnitCell : UserControl
     {
@@ -18,7 +20,6 @@ namespace BaseMenu
 
         private UnitType _UnitType = UnitType.Decimal;
         private string _Unit = "";
-        private bool IsFilling = false;
 
         public UnitCell()
         {
@@ -31,24 +32,26 @@ namespace BaseMenu
             set
             {
                 _UnitType = value;
-                IsFilling = true;
-                comboBox_Unit.Items.Clear();
+                string[] tUnits;
                 switch (_UnitType)
                 {
                     case UnitType.Freq:
-                        comboBox_Unit.Items.AddRange(new object[] { "GHz", "MHz", "KHz", "Hz" });
+                        tUnits = new string[] { "GHz", "MHz", "KHz", "Hz" };
                         break;
                     case UnitType.dbM:
-                        comboBox_Unit.Items.Add("dBm");
+                        tUnits = new string[] { "dBm" };
                         break;
                     case UnitType.Percent:
-                        comboBox_Unit.Items.Add("%");
+                        tUnits = new string[] { "%" };
+                        break;
+                    default:
+                        tUnits = new string[0];
                         break;
                 }
-                comboBox_Unit.Enabled = comboBox_Unit.Items.Count > 0;
-                if (comboBox_Unit.Items.Count > 0)
-                    comboBox_Unit.SelectedIndex = 0;
-                IsFilling = false;
+                contextMenuStrip_Units.Items.Clear();
+                foreach (string tUnit in tUnits)
+                    contextMenuStrip_Units.Items.Add(tUnit, null, new EventHandler(UnitItem_Click)).Name = tUnit;
+                label_Unit.Text = tUnits.Length > 0 ? tUnits[0] : "";
             }
         }
 
@@ -58,17 +61,20 @@ namespace BaseMenu
             set
             {
                 _Unit = value;
-                IsFilling = true;
-                if (comboBox_Unit.Items.Contains(_Unit))
-                    comboBox_Unit.SelectedItem = _Unit;
-                IsFilling = false;
+                if (contextMenuStrip_Units.Items.ContainsKey(_Unit))
+                    label_Unit.Text = _Unit;
             }
         }
 
-        private void comboBox_Unit_SelectedIndexChanged(object sender, EventArgs e)
+        private void label_Unit_Click(object sender, EventArgs e)
         {
-            if (IsFilling || comboBox_Unit.SelectedItem == null) return;
-            _Unit = comboBox_Unit.SelectedItem.ToString();
+            if (contextMenuStrip_Units.Items.Count > 0)
+                contextMenuStrip_Units.Show(label_Unit, new Point(0, label_Unit.Height));
+        }
+
+        private void UnitItem_Click(object sender, EventArgs e)
+        {
+            Unit = ((ToolStripItem)sender).Text;
             if (UnitChanged != null)
             {
                 UnitChanged(this, e);
