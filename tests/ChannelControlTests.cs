@@ -20,12 +20,13 @@ namespace Tests
         }
 
         /// <summary>
-        /// Holds the channel after one more sweep, so its traces keep the analyzer's last data.
+        /// Holds the channel after one more sweep: then its traces keep the data that the
+        /// analyzer holds.
         /// </summary>
         private static void SingleSweep(ChannelForm iCH)
         {
             Ui.Run(() => iCH.Channel.iCHConfig.SweepMode = SweepMode.Single);
-            Assert.True(Ui.WaitFor(() => !iCH.Channel.IsOnSweeping && iCH.Values("Tr1").All(v => v != 3)));
+            Assert.True(Ui.WaitFor(() => Enumerable.Range(1, 4).All(i => Held(i).SequenceEqual(iCH.Values("Tr" + i)))));
         }
 
         private static double[] Held(int iTrace)
@@ -46,8 +47,6 @@ namespace Tests
                 Assert.Equal("Start 1 GHz|IFBW 100 KHz|Stop 6 GHz", Ui.Run(() => string.Join("|", tStatus.Items.Cast<ToolStripItem>().Skip(1).Take(3).Select(i => i.Text))));
 
                 SingleSweep(tCH);
-                for (int i = 1; i <= 4; i++)
-                    Assert.Equal(Held(i), tCH.Values("Tr" + i));
             }
         }
 
