@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
 using Base;
 using Base.Types;
 using BaseMenu;
@@ -40,6 +41,7 @@ namespace VectorStarExpand
             AddInputSettings();
             foreach (m_ToolStripButtonTextBox tItem in InputSettings.Keys)
                 tItem.Click += new EventHandler(InputItem_Click);
+            WireMenu();
             ShowChannels();
         }
 
@@ -146,13 +148,123 @@ namespace VectorStarExpand
         }
         #endregion
 
+        #region Keys
+        /// <summary>
+        /// Joins the menu's keys to the active channel and its active trace.
+        /// </summary>
+        private void WireMenu()
+        {
+            MainMenu m = mainMenu1;
+            // Measurement and Format: the active trace's S-parameter and format
+            On(m.Respnose_S11, () => SetTraceTitle("S11", null));
+            On(m.Respnose_S12, () => SetTraceTitle("S12", null));
+            On(m.Respnose_S21, () => SetTraceTitle("S21", null));
+            On(m.Respnose_S22, () => SetTraceTitle("S22", null));
+            On(m.Format_LogMag, () => SetTraceTitle(null, "LogM"));
+            On(m.Format_Phase, () => SetTraceTitle(null, "Phase"));
+            On(m.Format_GroupDelay, () => SetTraceTitle(null, "GroupDelay"));
+            On(m.Format_SWR, () => SetTraceTitle(null, "SWR"));
+            // Scale
+            On(m.Scale_Auto, () => ActiveChannel.IsAutoScale = true);
+            On(m.Scale_AutoAll, () => ActiveChannel.IsAutoScaleAll = true);
+            // Display
+            m_ToolStripButtonTextBox[] tChannelBlocks = { m.Display_AllocateChannels_1Block, m.Display_AllocateChannels_2Block, m.Display_AllocateChannels_3Block, m.Display_AllocateChannels_4Block };
+            m_ToolStripButtonTextBox[] tTraceBlocks = { m.Display_AllocateTraces_1Block, m.Display_AllocateTraces_2Block, m.Display_AllocateTraces_3Block, m.Display_AllocateTraces_4Block };
+            for (int i = 0; i < 4; i++)
+            {
+                LayoutType tChannels = LayoutType._1channel + i;
+                LayoutType tTraces = LayoutType.Display1 + i;
+                On(tChannelBlocks[i], () => AllocateChannels(tChannels));
+                On(tTraceBlocks[i], () => AllocateTraces(tTraces));
+            }
+            foreach (ToolStripControlHost tHost in m.Display_NumberOfTraces.MenuItems)
+            {
+                int tCount = Convert.ToInt32(tHost.Control.Text);
+                On((m_ToolStripButtonTextBox)tHost.Control, () => ActiveChannel.iCHConfig.TraceCount = tCount);
+            }
+            On(m.Display_MultiTrace, () => ActiveChannel.iCHConfig.IsShowMultiTrace = !ActiveChannel.iCHConfig.IsShowMultiTrace);
+            // Average
+            On(m.Average_Averaging, () => ActiveChannel.iCHConfig.AverageState = !ActiveChannel.iCHConfig.AverageState);
+            // Trigger
+            On(m.Trigger_Hold, () => ActiveChannel.iCHConfig.SweepMode = SweepMode.Hold);
+            On(m.Trigger_Single, () => ActiveChannel.iCHConfig.SweepMode = SweepMode.Single);
+            On(m.Trigger_Continuous, () => ActiveChannel.iCHConfig.SweepMode = SweepMode.Continuous);
+            On(m.Trigger_HoldAllChannels, () => SetShownSweepMode(SweepMode.Hold));
+            On(m.Trigger_ContinuousDispChannels, () => SetShownSweepMode(SweepMode.Continuous));
+        }
+
+        /// <summary>
+        /// A press on the item runs its job on the active channel, then the menu shows the
+        /// channel's values; an error the analyzer reports is shown.
+        /// </summary>
+        private void On(m_ToolStripButtonTextBox iItem, Action iAction)
+        {
+            iItem.Click += (sender, e) =>
+            {
+                if (ActiveChannel == null) return;
+                try
+                {
+                    iAction();
+                }
+                catch (Exception tE)
+                {
+                    MessageBox.Show(this, tE.Message, "VNA", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+                UpdateMenuValues();
+            };
+        }
+
+        /// <summary>
+        /// Gives the active trace a new S-parameter or format, keeping the other, and steps back.
+        /// </summary>
+        private void SetTraceTitle(string iSParameter, string iFormat)
+        {
+            Series tSeries = ActiveChannel.activeTrace.traceSeries;
+            string[] tTitle = tSeries.LegendText.Split(' ');
+            ActiveChannel.SetTraceTitle(tSeries, iSParameter ?? tTitle[0], iFormat ?? tTitle[1]);
+            mainMenu1.MenuBack_TB();
+        }
+
+        private void AllocateChannels(LayoutType iLayoutType)
+        {
+            iConfig.ChannelLayoutType = iLayoutType;
+            ShowChannels();
+        }
+
+        /// <summary>
+        /// Lays the active channel's traces out anew, as a change of the trace count does.
+        /// </summary>
+        private void AllocateTraces(LayoutType iLayoutType)
+        {
+            ActiveChannel.iCHConfig.IsSuspendSweep = true;
+            ActiveChannel.AllocateTraces(iLayoutType, true);
+            ActiveChannel.UpdateFreqList();
+            ActiveChannel.UpdateTrace();
+        }
+
+        private void SetShownSweepMode(SweepMode iSweepMode)
+        {
+            foreach (ChannelControl tChannel in iChannels)
+            {
+                if (tChannel != null && tChannel.Visible)
+                    tChannel.iCHConfig.SweepMode = iSweepMode;
+            }
+        }
+        #endregion
+
         #region Input bar
         private void AddInputSettings()
         {
-            AddInput(mainMenu1.Stimulus_Start, () => ActiveChannel.iCHConfig.StartFreq, v => ActiveChannel.iCHConfig.StartFreq = v);
-            AddInput(mainMenu1.Stimulus_Stop, () => ActiveChannel.iCHConfig.StopFreq, v => ActiveChannel.iCHConfig.StopFreq = v);
-            AddInput(mainMenu1.Stimulus_Center, () => ActiveChannel.iCHConfig.CenterFreq, v => ActiveChannel.iCHConfig.CenterFreq = v);
-            AddInput(mainMenu1.Stimulus_Span, () => ActiveChannel.iCHConfig.FreqSpan, v => ActiveChannel.iCHConfig.FreqSpan = v);
+            MainMenu m = mainMenu1;
+            AddInput(m.Stimulus_Start, () => ActiveChannel.iCHConfig.StartFreq, v => ActiveChannel.iCHConfig.StartFreq = v);
+            AddInput(m.Stimulus_Stop, () => ActiveChannel.iCHConfig.StopFreq, v => ActiveChannel.iCHConfig.StopFreq = v);
+            AddInput(m.Stimulus_Center, () => ActiveChannel.iCHConfig.CenterFreq, v => ActiveChannel.iCHConfig.CenterFreq = v);
+            AddInput(m.Stimulus_Span, () => ActiveChannel.iCHConfig.FreqSpan, v => ActiveChannel.iCHConfig.FreqSpan = v);
+            AddInput(m.Scale_Divisions, () => ActiveChannel.Divisions, v => ActiveChannel.Divisions = (int)v);
+            AddInput(m.Scale_Scale_Div, () => ActiveChannel.ScalePerDiv, v => ActiveChannel.ScalePerDiv = v);
+            AddInput(m.Average_Factor, () => ActiveChannel.iCHConfig.AverageFactor, v => ActiveChannel.iCHConfig.AverageFactor = (int)v);
+            AddInput(m.Average_IFBandWidth, () => ActiveChannel.iCHConfig.IFBW, v => ActiveChannel.iCHConfig.IFBW = v);
+            AddInput(m.SweepSetup_Points, () => ActiveChannel.iCHConfig.SweepPoints, v => ActiveChannel.iCHConfig.SweepPoints = (int)v);
         }
 
         private void AddInput(m_ToolStripButtonTextBox iItem, Func<double> iGet, Action<double> iSet)
@@ -211,7 +323,14 @@ namespace VectorStarExpand
                         break;
                 }
             }
-            InputSettings[activeInputItem].Set(tValue);
+            try
+            {
+                InputSettings[activeInputItem].Set(tValue);
+            }
+            catch (Exception tE)
+            {
+                MessageBox.Show(this, tE.Message, "VNA", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
             UpdateMenuValues();
         }
         #endregion
@@ -225,10 +344,30 @@ namespace VectorStarExpand
             ChannelControl tChannel = ActiveChannel;
             if (tChannel == null) return;
             CHConfig tConfig = tChannel.iCHConfig;
-            mainMenu1.Stimulus_Start.ItemValue.Text = Methods.FreqConvert(tConfig.StartFreq);
-            mainMenu1.Stimulus_Stop.ItemValue.Text = Methods.FreqConvert(tConfig.StopFreq);
-            mainMenu1.Stimulus_Center.ItemValue.Text = Methods.FreqConvert(tConfig.CenterFreq);
-            mainMenu1.Stimulus_Span.ItemValue.Text = Methods.FreqConvert(tConfig.FreqSpan);
+            MainMenu m = mainMenu1;
+            if (tChannel.activeTrace != null)
+            {
+                string[] tTitle = tChannel.activeTrace.traceSeries.LegendText.Split(' ');
+                m.m_Measurement.ItemValue.Text = tTitle[0];
+                m.m_Format.ItemValue.Text = tTitle.Length > 1 ? tTitle[1] : "";
+            }
+            m.Scale_Divisions.ItemValue.Text = tChannel.Divisions.ToString();
+            m.Scale_Scale_Div.ItemValue.Text = tChannel.ScalePerDiv.ToString();
+            m.Display_NumberOfTraces.ItemValue.Text = tConfig.TraceCount.ToString();
+            m.Display_MultiTrace.ItemValue.Text = OnOff(tConfig.IsShowMultiTrace);
+            m.Average_Factor.ItemValue.Text = tConfig.AverageFactor.ToString();
+            m.Average_Averaging.ItemValue.Text = OnOff(tConfig.AverageState);
+            m.Average_IFBandWidth.ItemValue.Text = Methods.FreqConvert(tConfig.IFBW);
+            m.SweepSetup_Points.ItemValue.Text = tConfig.SweepPoints.ToString();
+            m.Stimulus_Start.ItemValue.Text = Methods.FreqConvert(tConfig.StartFreq);
+            m.Stimulus_Stop.ItemValue.Text = Methods.FreqConvert(tConfig.StopFreq);
+            m.Stimulus_Center.ItemValue.Text = Methods.FreqConvert(tConfig.CenterFreq);
+            m.Stimulus_Span.ItemValue.Text = Methods.FreqConvert(tConfig.FreqSpan);
+        }
+
+        private static string OnOff(bool iState)
+        {
+            return iState ? "ON" : "OFF";
         }
         #endregion
     }

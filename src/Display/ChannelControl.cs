@@ -2526,7 +2526,8 @@ namespace VectorStarExpand.Display
             iMutex.WaitOne();
             // If another trace still uses the old text, the old entry stays and only the new one
             // is added. Otherwise the old entry is replaced, or just dropped when the new one is
-            // already listed.
+            // already listed. Either change renumbers the list, so the instrument's measurements
+            // are created again to match it.
             if (tIndex > 1)//if others use it, need to renew the measurement strings
             {
                 if (!iCHConfig.MeasurementList.Contains(tS))
@@ -2548,6 +2549,7 @@ namespace VectorStarExpand.Display
                 else
                 {
                     iCHConfig.MeasurementList.Remove(iSeries.LegendText);
+                    iCHConfig.CreateMeasurements();
                 }
 
             }

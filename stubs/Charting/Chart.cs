@@ -122,15 +122,22 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     SizeF size = g.MeasureString(text, font);
                     g.DrawString(text, font, labelBrush, Math.Min(Math.Max(x - size.Width / 2, plot.Left), plot.Right - size.Width), plot.Bottom - size.Height);
                 }
+                // Y labels that do not fit beside the plot get a smaller font.
+                float widest = 1;
                 foreach (double value in GridValues(area.AxisY))
+                    widest = Math.Max(widest, g.MeasureString(FormatValue(value, area.AxisY.LabelStyle.Format), font).Width);
+                using (Font yFont = new Font(font.FontFamily, Math.Max(5f, font.Size * Math.Min(1f, (plot.Left - rect.Left) / widest))))
                 {
-                    float y = toY(value);
-                    if (area.AxisY.MajorGrid.Enabled)
-                        using (Pen pen = new Pen(area.AxisY.MajorGrid.LineColor, area.AxisY.MajorGrid.LineWidth))
-                            g.DrawLine(pen, plot.Left, y, plot.Right, y);
-                    string text = FormatValue(value, area.AxisY.LabelStyle.Format);
-                    SizeF size = g.MeasureString(text, font);
-                    g.DrawString(text, font, labelBrush, plot.Left - size.Width, Math.Min(Math.Max(y - size.Height / 2, rect.Top), rect.Bottom - size.Height));
+                    foreach (double value in GridValues(area.AxisY))
+                    {
+                        float y = toY(value);
+                        if (area.AxisY.MajorGrid.Enabled)
+                            using (Pen pen = new Pen(area.AxisY.MajorGrid.LineColor, area.AxisY.MajorGrid.LineWidth))
+                                g.DrawLine(pen, plot.Left, y, plot.Right, y);
+                        string text = FormatValue(value, area.AxisY.LabelStyle.Format);
+                        SizeF size = g.MeasureString(text, yFont);
+                        g.DrawString(text, yFont, labelBrush, Math.Max(rect.Left, plot.Left - size.Width), Math.Min(Math.Max(y - size.Height / 2, rect.Top), rect.Bottom - size.Height));
+                    }
                 }
             }
             if (area.BorderDashStyle != ChartDashStyle.NotSet && area.BorderWidth > 0)
