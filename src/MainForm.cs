@@ -191,6 +191,41 @@ namespace VectorStarExpand
             On(m.Trigger_Continuous, () => ActiveChannel.iCHConfig.SweepMode = SweepMode.Continuous);
             On(m.Trigger_HoldAllChannels, () => SetShownSweepMode(SweepMode.Hold));
             On(m.Trigger_ContinuousDispChannels, () => SetShownSweepMode(SweepMode.Continuous));
+            // Marker
+            On(m.Marker_AllMarersOFF, () =>
+            {
+                for (int i = 1; i <= ActiveChannel._MarkerCount; i++)
+                    ActiveChannel.SetMarkerState(ActiveChannel.activeTrace.traceSeries, i, false);
+                ActiveChannel.UpdateChart("");
+            });
+            // Marker Search
+            On(m.MarkerSearch_Max, () => SearchMarker(MarkerSearchType.Max));
+            On(m.MarkerSearch_Min, () => SearchMarker(MarkerSearchType.Min));
+            On(m.MarkerSearch_Peak, () => SearchMarker(MarkerSearchType.Peak));
+            On(m.MarkerSearch_Target_Left, () => ActiveChannel.MarkerSearchLeft(ActiveChannel.iCHConfig.TargetSearchValue));
+            On(m.MarkerSearch_Target_Right, () => ActiveChannel.MarkerSearchRight(ActiveChannel.iCHConfig.TargetSearchValue));
+            On(m.MarkerSearch_Target_Both, () => ActiveChannel.MarkerSearchBoth(ActiveChannel.iCHConfig.TargetSearchValue));
+            On(m.MarkerSearch_Target_Clear, () =>
+            {
+                ActiveChannel.ClearMarkerLabel(ActiveChannel.activeTrace.traceSeries);
+                ActiveChannel.iCHConfig.MarkerSearchType = MarkerSearchType.Normal;
+            });
+            On(m.MarkerSearch_Tracking, () =>
+            {
+                ActiveChannel.iCHConfig.IsMarkerTracking = !ActiveChannel.iCHConfig.IsMarkerTracking;
+                ActiveChannel.EnableMarkerTracking(ActiveChannel.iCHConfig.IsMarkerTracking);
+            });
+            // Marker Function: the frequency keys need an active marker
+            On(m.MarkerFunction_Start, () => { if (ActiveChannel.ActiveMarker != null) ActiveChannel.iCHConfig.StartFreq = ActiveChannel.ActiveMarker.DataPoint.XValue; });
+            On(m.MarkerFunction_Stop, () => { if (ActiveChannel.ActiveMarker != null) ActiveChannel.iCHConfig.StopFreq = ActiveChannel.ActiveMarker.DataPoint.XValue; });
+            On(m.MarkerFunction_Center, () => { if (ActiveChannel.ActiveMarker != null) ActiveChannel.iCHConfig.CenterFreq = ActiveChannel.ActiveMarker.DataPoint.XValue; });
+            On(m.MarkerFunction_Couple, () => ActiveChannel.iCHConfig.IsMarkerCouple = !ActiveChannel.iCHConfig.IsMarkerCouple);
+            On(m.MarkerFunction_Align, () => ActiveChannel.iCHConfig.IsMarkerTableAlign = !ActiveChannel.iCHConfig.IsMarkerTableAlign);
+            On(m.MarkerFunction_ShowFreq, () =>
+            {
+                ActiveChannel.iCHConfig.IsMarkerShowFreq = !ActiveChannel.iCHConfig.IsMarkerShowFreq;
+                ActiveChannel.UpdateChart("");
+            });
         }
 
         /// <summary>
@@ -242,6 +277,27 @@ namespace VectorStarExpand
             ActiveChannel.UpdateTrace();
         }
 
+        /// <summary>
+        /// Turns marker n of the active trace on and puts it on the trace point nearest the
+        /// frequency.
+        /// </summary>
+        private void SetMarker(int n, double iFreq)
+        {
+            ActiveChannel.SetMarkerState(ActiveChannel.activeTrace.traceSeries, n, true);
+            ActiveChannel.MarkerToTarget(iFreq);
+            ActiveChannel.UpdateChart("");
+        }
+
+        /// <summary>
+        /// Searches the whole active trace with the active marker.
+        /// </summary>
+        private void SearchMarker(MarkerSearchType iMarkerSearchType)
+        {
+            ActiveChannel.iCHConfig.MarkerSearchType = iMarkerSearchType;
+            ActiveChannel.MarkerSearchBoth(ActiveChannel.iCHConfig.TargetSearchValue);
+            ActiveChannel.UpdateChart("");
+        }
+
         private void SetShownSweepMode(SweepMode iSweepMode)
         {
             foreach (ChannelControl tChannel in iChannels)
@@ -265,6 +321,29 @@ namespace VectorStarExpand
             AddInput(m.Average_Factor, () => ActiveChannel.iCHConfig.AverageFactor, v => ActiveChannel.iCHConfig.AverageFactor = (int)v);
             AddInput(m.Average_IFBandWidth, () => ActiveChannel.iCHConfig.IFBW, v => ActiveChannel.iCHConfig.IFBW = v);
             AddInput(m.SweepSetup_Points, () => ActiveChannel.iCHConfig.SweepPoints, v => ActiveChannel.iCHConfig.SweepPoints = (int)v);
+            for (int i = 0; i < MarkerItems.Length; i++)
+            {
+                int n = i + 1;
+                AddInput(MarkerItems[i], () => ActiveChannel.activeTrace.markerSeries.Points[n - 1].XValue, v => SetMarker(n, v));
+            }
+            AddInput(m.MarkerSearch_Target_Value, () => ActiveChannel.iCHConfig.TargetSearchValue, v =>
+            {
+                ActiveChannel.iCHConfig.TargetSearchValue = v;
+                SearchMarker(MarkerSearchType.Target);
+            });
+            AddInput(m.MarkerFunction_FontSize, () => ActiveChannel.iCHConfig.MarkerFontSize, v => ActiveChannel.iCHConfig.MarkerFontSize = v);
+        }
+
+        /// <summary>
+        /// Marker 1 to Marker 9.
+        /// </summary>
+        private m_ToolStripButtonTextBox[] MarkerItems
+        {
+            get
+            {
+                MainMenu m = mainMenu1;
+                return new m_ToolStripButtonTextBox[] { m.Marker_Marker1, m.Marker_Marker2, m.Marker_Marker3, m.Marker_Marker4, m.Marker_Marker5, m.Marker_Marker6, m.Marker_Marker7, m.Marker_Marker8, m.Marker_Marker9 };
+            }
         }
 
         private void AddInput(m_ToolStripButtonTextBox iItem, Func<double> iGet, Action<double> iSet)
@@ -350,6 +429,11 @@ namespace VectorStarExpand
                 string[] tTitle = tChannel.activeTrace.traceSeries.LegendText.Split(' ');
                 m.m_Measurement.ItemValue.Text = tTitle[0];
                 m.m_Format.ItemValue.Text = tTitle.Length > 1 ? tTitle[1] : "";
+                for (int i = 0; i < MarkerItems.Length; i++)
+                {
+                    DataPoint tMarker = tChannel.activeTrace.markerSeries.Points[i];
+                    MarkerItems[i].ItemValue.Text = tMarker.MarkerSize != 0 ? Methods.FreqConvert(tMarker.XValue) : "";
+                }
             }
             m.Scale_Divisions.ItemValue.Text = tChannel.Divisions.ToString();
             m.Scale_Scale_Div.ItemValue.Text = tChannel.ScalePerDiv.ToString();
@@ -359,6 +443,13 @@ namespace VectorStarExpand
             m.Average_Averaging.ItemValue.Text = OnOff(tConfig.AverageState);
             m.Average_IFBandWidth.ItemValue.Text = Methods.FreqConvert(tConfig.IFBW);
             m.SweepSetup_Points.ItemValue.Text = tConfig.SweepPoints.ToString();
+            m.m_MarkerSearch.ItemValue.Text = tConfig.MarkerSearchType.ToString();
+            m.MarkerSearch_Target_Value.ItemValue.Text = tConfig.TargetSearchValue.ToString();
+            m.MarkerSearch_Tracking.ItemValue.Text = OnOff(tConfig.IsMarkerTracking);
+            m.MarkerFunction_Couple.ItemValue.Text = OnOff(tConfig.IsMarkerCouple);
+            m.MarkerFunction_Align.ItemValue.Text = OnOff(tConfig.IsMarkerTableAlign);
+            m.MarkerFunction_ShowFreq.ItemValue.Text = OnOff(tConfig.IsMarkerShowFreq);
+            m.MarkerFunction_FontSize.ItemValue.Text = tConfig.MarkerFontSize.ToString();
             m.Stimulus_Start.ItemValue.Text = Methods.FreqConvert(tConfig.StartFreq);
             m.Stimulus_Stop.ItemValue.Text = Methods.FreqConvert(tConfig.StopFreq);
             m.Stimulus_Center.ItemValue.Text = Methods.FreqConvert(tConfig.CenterFreq);

@@ -229,6 +229,39 @@ namespace Tests
         }
 
         /// <summary>
+        /// The mouse pressed and let go at a point of a channel's chart, in pixels.
+        /// </summary>
+        public void Mouse(int iIndex, int x, int y)
+        {
+            MouseEventArgs tPress = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+            Ui.Call(Chart(iIndex), "OnMouseDown", tPress);
+            Ui.Call(Chart(iIndex), "OnMouseUp", tPress);
+        }
+
+        /// <summary>
+        /// A press on a trace's title makes it the channel's active trace.
+        /// </summary>
+        public void ClickTitle(int iIndex, string iTrace)
+        {
+            Ui.Run(() =>
+            {
+                Legend tTitle = Chart(iIndex).Legends[iTrace];
+                Mouse(iIndex, (int)(Chart(iIndex).Width * (tTitle.Position.X + 3) / 100), (int)(Chart(iIndex).Height * (tTitle.Position.Bottom - 0.5) / 100));
+            });
+            Assert.Equal(iTrace, Ui.Run(() => CH(iIndex).activeTrace.traceSeries.Name));
+        }
+
+        /// <summary>
+        /// Holds CH1 once its traces carry data, so that they keep it.
+        /// </summary>
+        public void Hold()
+        {
+            Assert.True(Ui.WaitFor(() => Values(1, "Tr1").All(v => v != 3)));
+            Ui.Run(() => CH(1).iCHConfig.SweepMode = Base.Types.SweepMode.Hold);
+            Assert.True(Ui.WaitFor(() => !CH(1).IsOnSweeping));
+        }
+
+        /// <summary>
         /// Presses an item that takes input, types the text into the input bar and presses Enter.
         /// </summary>
         public void Input(Control iItem, string iText)

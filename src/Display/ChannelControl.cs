@@ -2097,10 +2097,10 @@ namespace VectorStarExpand.Display
                 if (tX > iMarker.ChartArea.AxisX.Maximum)
                     return (iMarker.Series.Points.Count - 1);
                 // The X value is mapped linearly to a point index, with midpoint rounding away
-                // from zero. For example, with an axis of 0..100, 101 points and tX = 50: 50 × 101
-                // / 100 = 50.5, which becomes index 51. The caller rejects indexes outside the
-                // series.
-                tIndex = (int)Math.Round((tX - iMarker.ChartArea.AxisX.Minimum) * (iMarker.Series.Points.Count) / (iMarker.ChartArea.AxisX.Maximum - iMarker.ChartArea.AxisX.Minimum), MidpointRounding.AwayFromZero);
+                // from zero: the axis spans Count − 1 steps. For example, with an axis of 0..100,
+                // 101 points and tX = 50: 50 × 100 / 100 = 50. The caller rejects indexes outside
+                // the series.
+                tIndex = (int)Math.Round((tX - iMarker.ChartArea.AxisX.Minimum) * (iMarker.Series.Points.Count - 1) / (iMarker.ChartArea.AxisX.Maximum - iMarker.ChartArea.AxisX.Minimum), MidpointRounding.AwayFromZero);
 
 
 
@@ -2122,9 +2122,9 @@ namespace VectorStarExpand.Display
                 if (Freq > iChartArea.AxisX.Maximum)
                     return (iSeries.Points.Count - 1);
                 // This uses the same linear mapping as the mouse version, starting from a
-                // frequency. Axis 1..3 GHz with 201 points at 2 GHz gives 1e9 × 201 / 2e9 = 100.5,
-                // which becomes index 101.
-                tIndex = (int)Math.Round((Freq - iChartArea.AxisX.Minimum) * (iSeries.Points.Count) / (iChartArea.AxisX.Maximum - iChartArea.AxisX.Minimum), MidpointRounding.AwayFromZero);
+                // frequency. Axis 1..3 GHz with 201 points at 2 GHz gives 1e9 × 200 / 2e9 = 100,
+                // the point at 2 GHz.
+                tIndex = (int)Math.Round((Freq - iChartArea.AxisX.Minimum) * (iSeries.Points.Count - 1) / (iChartArea.AxisX.Maximum - iChartArea.AxisX.Minimum), MidpointRounding.AwayFromZero);
             }
             catch (Exception exception)
             {
