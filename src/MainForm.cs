@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using Base;
 using Base.Types;
+using ANVNA_IVI_CSHARP_LIB;
 using BaseMenu;
 using VectorStarExpand.Display;
+using VNARemote;
 
 namespace VectorStarExpand
 {
@@ -31,9 +34,15 @@ namespace VectorStarExpand
         private Dictionary<m_ToolStripButtonTextBox, InputSetting> InputSettings = new Dictionary<m_ToolStripButtonTextBox, InputSetting>();
         private m_ToolStripButtonTextBox activeInputItem = null;
 
+        /// <summary>
+        /// Shows an error that the analyzer reports: a message box.
+        /// </summary>
+        public Action<string> ShowError;
+
         public MainForm(Config Config)
         {
             iConfig = Config;
+            ShowError = tText => MessageBox.Show(this, tText, "VNA", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             InitializeComponent();
             ChannelControl.ActiveEvent += new ChannelControl.Active_EventHandler(ChannelControl_ActiveEvent);
             ChannelControl.DoubleClickEvent += new ChannelControl.DoubleClick_EventHandler(ChannelControl_DoubleClickEvent);
@@ -226,6 +235,35 @@ namespace VectorStarExpand
                 ActiveChannel.iCHConfig.IsMarkerShowFreq = !ActiveChannel.iCHConfig.IsMarkerShowFreq;
                 ActiveChannel.UpdateChart("");
             });
+            // Calibration
+            On(m.Calibration_Correction, () => ActiveChannel.iCHConfig.IsCorrectionON = !ActiveChannel.iCHConfig.IsCorrectionON);
+            On(m.Calibration_LoadCalKit, () => LoadCalKit());
+            On(m.Calibration_Calibrate_1PortCal, () => SetupCalibration(0, m.Calibration_Calibrate_1PortCal_Setup));
+            On(m.Calibration_Calibrate_2PortCal, () => SetupCalibration(ANVNA.VAL_ANRITSU_VNA_CALIBRATION_TYPE_FULLTWOPORT, m.Calibration_Calibrate_2PortCal_Setup));
+            foreach (m_ToolStripButtonTextBox tPort in new m_ToolStripButtonTextBox[] { m.Calibration_Calibrate_1PortCal_SelectPort_Port1, m.Calibration_Calibrate_1PortCal_SelectPort_Port2 })
+            {
+                m_ToolStripButtonTextBox tItem = tPort;
+                On(tItem, () =>
+                {
+                    ActiveChannel.iCHConfig.Cal_1Port_SelectPort = tItem.Text;
+                    mainMenu1.MenuBack_TB();
+                });
+            }
+            On(m.Calibration_Calibrate_1PortCal_Open, () => MeasureStandard(m.Calibration_Calibrate_1PortCal_Open, "OPEN", SelectedPort()));
+            On(m.Calibration_Calibrate_1PortCal_Short, () => MeasureStandard(m.Calibration_Calibrate_1PortCal_Short, "SHOR", SelectedPort()));
+            On(m.Calibration_Calibrate_1PortCal_Load, () => MeasureStandard(m.Calibration_Calibrate_1PortCal_Load, "LOAD", SelectedPort()));
+            On(m.Calibration_Calibrate_2PortCal_Reflection_Port1_Open, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port1_Open, "OPEN", "1"));
+            On(m.Calibration_Calibrate_2PortCal_Reflection_Port1_Short, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port1_Short, "SHOR", "1"));
+            On(m.Calibration_Calibrate_2PortCal_Reflection_Port1_Load, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port1_Load, "LOAD", "1"));
+            On(m.Calibration_Calibrate_2PortCal_Reflection_Port2_Open, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port2_Open, "OPEN", "2"));
+            On(m.Calibration_Calibrate_2PortCal_Reflection_Port2_Short, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port2_Short, "SHOR", "2"));
+            On(m.Calibration_Calibrate_2PortCal_Reflection_Port2_Load, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port2_Load, "LOAD", "2"));
+            On(m.Calibration_Calibrate_2PortCal_Transmission_Port12, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Transmission_Port12, "THRU", "1,2"));
+            On(m.Calibration_Calibrate_2PortCal_Isolation, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Isolation, "ISOL", "1,2"));
+            On(m.Calibration_Calibrate_1PortCal_Done, () => ApplyCalibration());
+            On(m.Calibration_Calibrate_2PortCal_Done, () => ApplyCalibration());
+            foreach (m_ToolStripButtonTextBox tCancle in new m_ToolStripButtonTextBox[] { m.Calibration_Calibrate_1PortCal_Cancle, m.Calibration_Calibrate_1PortCal_SelectPort_Cancle, m.Calibration_Calibrate_2PortCal_Cancle, m.Calibration_Calibrate_2PortCal_Reflection_Cancle, m.Calibration_Calibrate_2PortCal_Transmission_Cancle })
+                On(tCancle, () => mainMenu1.MenuBack_TB());
         }
 
         /// <summary>
@@ -243,7 +281,7 @@ namespace VectorStarExpand
                 }
                 catch (Exception tE)
                 {
-                    MessageBox.Show(this, tE.Message, "VNA", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    ShowError(tE.Message);
                 }
                 UpdateMenuValues();
             };
@@ -296,6 +334,64 @@ namespace VectorStarExpand
             ActiveChannel.iCHConfig.MarkerSearchType = iMarkerSearchType;
             ActiveChannel.MarkerSearchBoth(ActiveChannel.iCHConfig.TargetSearchValue);
             ActiveChannel.UpdateChart("");
+        }
+
+        /// <summary>
+        /// Sets up a calibration of the type on the active channel as its page opens; the
+        /// page's standards are not measured yet.
+        /// </summary>
+        private void SetupCalibration(int iCalType, ToolStripItem[] iPage)
+        {
+            ActiveChannel.iCHConfig.CalType = iCalType;
+            ActiveChannel.iCHConfig.CalSetup(ActiveChannel.iCHConfig.ChannelIndex);
+            foreach (ToolStripControlHost tHost in iPage)
+            {
+                m_ToolStripButtonTextBox tItem = (m_ToolStripButtonTextBox)tHost.Control;
+                foreach (ToolStripControlHost tStandard in tItem.MenuItems ?? new ToolStripItem[] { tHost })
+                    ((m_ToolStripButtonTextBox)tStandard.Control).ItemValue.Text = "";
+            }
+        }
+
+        /// <summary>
+        /// The port of a 1-port calibration, from the Select Port choice ("1*" or "2").
+        /// </summary>
+        private string SelectedPort()
+        {
+            return ActiveChannel.iCHConfig.Cal_1Port_SelectPort.TrimEnd('*');
+        }
+
+        /// <summary>
+        /// Has the analyzer measure a standard and marks it done on its key.
+        /// </summary>
+        private void MeasureStandard(m_ToolStripButtonTextBox iItem, string iStandard, string iPorts)
+        {
+            Remote.MeasureCalStandard(iStandard, iPorts, ActiveChannel.iCHConfig.ChannelIndex);
+            iItem.ItemValue.Text = "Done";
+        }
+
+        /// <summary>
+        /// Has the analyzer apply the calibration and turns correction on.
+        /// </summary>
+        private void ApplyCalibration()
+        {
+            Remote.ApplyCalibration(ActiveChannel.iCHConfig.ChannelIndex);
+            ActiveChannel.iCHConfig.IsCorrectionON = true;
+        }
+
+        /// <summary>
+        /// Sends a cal kit file picked in a dialog to the analyzer and keeps its folder and name.
+        /// </summary>
+        private void LoadCalKit()
+        {
+            using (OpenFileDialog tDialog = new OpenFileDialog())
+            {
+                tDialog.InitialDirectory = iConfig.CalKitFilePath;
+                tDialog.Filter = "All files (*.*)|*.*";
+                if (tDialog.ShowDialog(this) != DialogResult.OK) return;
+                Remote.LoadCalKit(tDialog.FileName);
+                iConfig.CalKitFilePath = Path.GetDirectoryName(tDialog.FileName);
+                iConfig.LaestLoadedCalKitFile = Path.GetFileName(tDialog.FileName);
+            }
         }
 
         private void SetShownSweepMode(SweepMode iSweepMode)
@@ -408,7 +504,7 @@ namespace VectorStarExpand
             }
             catch (Exception tE)
             {
-                MessageBox.Show(this, tE.Message, "VNA", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                ShowError(tE.Message);
             }
             UpdateMenuValues();
         }
@@ -450,6 +546,9 @@ namespace VectorStarExpand
             m.MarkerFunction_Align.ItemValue.Text = OnOff(tConfig.IsMarkerTableAlign);
             m.MarkerFunction_ShowFreq.ItemValue.Text = OnOff(tConfig.IsMarkerShowFreq);
             m.MarkerFunction_FontSize.ItemValue.Text = tConfig.MarkerFontSize.ToString();
+            m.Calibration_Correction.ItemValue.Text = OnOff(tConfig.IsCorrectionON);
+            m.Calibration_Calibrate_1PortCal_SelectPort.ItemValue.Text = tConfig.Cal_1Port_SelectPort;
+            m.Calibration_LoadCalKit.ItemValue.Text = iConfig.LaestLoadedCalKitFile;
             m.Stimulus_Start.ItemValue.Text = Methods.FreqConvert(tConfig.StartFreq);
             m.Stimulus_Stop.ItemValue.Text = Methods.FreqConvert(tConfig.StopFreq);
             m.Stimulus_Center.ItemValue.Text = Methods.FreqConvert(tConfig.CenterFreq);

@@ -286,6 +286,29 @@ namespace VNARemote
             Write(":SENS" + ch + ":CORR:COLL:METH " + CalType + "," + CalMethod + "," + LineType + ","
                 + (IsReflection ? 1 : 0) + "," + (IsTransmission ? 1 : 0) + "," + (IsForward ? 1 : 0) + "," + (IsReverse ? 1 : 0));
         }
+        /// <summary>
+        /// Has the analyzer measure a standard of the calibration set up: "OPEN", "SHOR" or
+        /// "LOAD" on a port ("1"), "THRU" or "ISOL" between two ("1,2").
+        /// </summary>
+        public static void MeasureCalStandard(string Standard, string Ports, int ch)
+        {
+            Write(":SENS" + ch + ":CORR:COLL:" + Standard + " " + Ports);
+        }
+        /// <summary>
+        /// Has the analyzer compute and apply the calibration; it refuses while a standard is
+        /// missing.
+        /// </summary>
+        public static void ApplyCalibration(int ch)
+        {
+            Write(":SENS" + ch + ":CORR:COLL:SAVE");
+        }
+        /// <summary>
+        /// Sends a cal kit file to the analyzer: its name, and its content in base64.
+        /// </summary>
+        public static void LoadCalKit(string FilePath)
+        {
+            Write(":SENS:CORR:CKIT:LOAD \"" + Path.GetFileName(FilePath) + "\"," + Convert.ToBase64String(File.ReadAllBytes(FilePath)));
+        }
         #endregion
     }
 }

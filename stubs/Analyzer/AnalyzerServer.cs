@@ -170,6 +170,7 @@ namespace AnalyzerStandIn
                     lock (Channels)
                         Channels.Clear();
                     ChannelCount = 1;
+                    CalKit = "";
                     return null;
                 }
                 string tAnswer;
@@ -180,7 +181,13 @@ namespace AnalyzerStandIn
                 }
                 else if (tKey == "SENS:CORR:CKIT:LOAD")
                 {
-                    if (!isQuery) LoadCalKit(tArg.Trim('"'));
+                    // The file's name in quotes, then its content in base64.
+                    if (!isQuery)
+                    {
+                        int tComma = tArg.LastIndexOf(',');
+                        Convert.FromBase64String(tArg.Substring(tComma + 1));
+                        CalKit = tArg.Substring(0, Math.Max(0, tComma)).Trim('"');
+                    }
                     tAnswer = "\"" + CalKit + "\"";
                 }
                 else if (tKey.StartsWith("SENS:"))
@@ -377,6 +384,8 @@ namespace AnalyzerStandIn
             double f0 = 3.5e9, q = 3.5;
             Complex h = Complex.One / new Complex(1, q * (f / f0 - f0 / f));
             Complex pass = h * h;
+            // A lossless match: what does not pass is reflected.
+            Complex reflect = Complex.FromPolarCoordinates(Math.Sqrt(Math.Max(0, 1 - pass.Magnitude * pass.Magnitude)), (Complex.One - pass).Phase);
             Complex s;
             switch (iSParameter)
             {
@@ -385,10 +394,10 @@ namespace AnalyzerStandIn
                     s = pass * Complex.FromPolarCoordinates(1, -2 * Math.PI * f * 2e-9);
                     break;
                 case "S22":
-                    s = (Complex.One - pass) * Complex.FromPolarCoordinates(0.95, -2 * Math.PI * f * 2.2e-9);
+                    s = reflect * Complex.FromPolarCoordinates(0.95, -2 * Math.PI * f * 2.2e-9);
                     break;
                 default:
-                    s = (Complex.One - pass) * Complex.FromPolarCoordinates(0.97, -2 * Math.PI * f * 2e-9);
+                    s = reflect * Complex.FromPolarCoordinates(0.97, -2 * Math.PI * f * 2e-9);
                     break;
             }
             if (!corrected)
@@ -444,12 +453,6 @@ namespace AnalyzerStandIn
             iCh.CalType = -1;
         }
 
-        private void LoadCalKit(string iPath)
-        {
-            if (!File.Exists(iPath))
-                throw new AnalyzerException("-256,\"File name not found\"");
-            CalKit = Path.GetFileName(iPath);
-        }
         #endregion
 
         #region Values
