@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using System.Xml.Serialization;
 using Base;
 using Base.Types;
 using ANVNA_IVI_CSHARP_LIB;
@@ -34,18 +35,28 @@ namespace VectorStarExpand
         private Dictionary<m_ToolStripButtonTextBox, InputSetting> InputSettings = new Dictionary<m_ToolStripButtonTextBox, InputSetting>();
         private m_ToolStripButtonTextBox activeInputItem = null;
 
+        private ChannelControl editingChannel = null;
+        private bool IsFillingBands = false;
+
         /// <summary>
         /// Shows an error that the analyzer reports: a message box.
         /// </summary>
         public Action<string> ShowError;
+        /// <summary>
+        /// Shows a file dialog to the user.
+        /// </summary>
+        public Func<FileDialog, DialogResult> ShowFileDialog;
 
         public MainForm(Config Config)
         {
             iConfig = Config;
             ShowError = tText => MessageBox.Show(this, tText, "VNA", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            ShowFileDialog = tDialog => tDialog.ShowDialog(this);
             InitializeComponent();
             ChannelControl.ActiveEvent += new ChannelControl.Active_EventHandler(ChannelControl_ActiveEvent);
             ChannelControl.DoubleClickEvent += new ChannelControl.DoubleClick_EventHandler(ChannelControl_DoubleClickEvent);
+            ChannelControl.NeedUpdateRipperViewer += new ChannelControl.NeedUpdateRipperViewer_EventHandler(ChannelControl_NeedUpdateRipperViewer);
+            ChannelControl.TraceActived += new ChannelControl.TraceActived_EventHandler(ChannelControl_TraceActived);
             InputToolStrip.Submit += new InputToolStrip.Confirm_EventHandler(InputToolStrip_Submit);
             AddInputSettings();
             foreach (m_ToolStripButtonTextBox tItem in InputSettings.Keys)
@@ -60,6 +71,8 @@ namespace VectorStarExpand
             {
                 ChannelControl.ActiveEvent -= new ChannelControl.Active_EventHandler(ChannelControl_ActiveEvent);
                 ChannelControl.DoubleClickEvent -= new ChannelControl.DoubleClick_EventHandler(ChannelControl_DoubleClickEvent);
+                ChannelControl.NeedUpdateRipperViewer -= new ChannelControl.NeedUpdateRipperViewer_EventHandler(ChannelControl_NeedUpdateRipperViewer);
+                ChannelControl.TraceActived -= new ChannelControl.TraceActived_EventHandler(ChannelControl_TraceActived);
                 InputToolStrip.Submit -= new InputToolStrip.Confirm_EventHandler(InputToolStrip_Submit);
                 if (components != null)
                     components.Dispose();
@@ -126,6 +139,11 @@ namespace VectorStarExpand
             {
                 if (tOther != null && tOther != tChannel)
                     tOther.DeActive();
+            }
+            if (editingChannel != null && editingChannel != tChannel)
+            {
+                StopEditingBands();
+                StartEditingBands();
             }
             UpdateMenuValues();
         }
@@ -262,6 +280,50 @@ namespace VectorStarExpand
             On(m.Calibration_Calibrate_2PortCal_Isolation, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Isolation, "ISOL", "1,2"));
             On(m.Calibration_Calibrate_1PortCal_Done, () => ApplyCalibration());
             On(m.Calibration_Calibrate_2PortCal_Done, () => ApplyCalibration());
+            // Ripple Limit
+            On(m.Analysis_RippleTest_State, () =>
+            {
+                RippleTest tRipple = ActiveChannel.activeTrace.RippleTest;
+                tRipple.Enable = !tRipple.Enable;
+                ActiveChannel.activeTrace.analysisLegend.CustomItems[1].Enabled = tRipple.Enable;
+            });
+            On(m.Analysis_RippleTest_Limit, () => ActiveChannel.activeTrace.RippleTest.RippleLimit = !ActiveChannel.activeTrace.RippleTest.RippleLimit);
+            On(m.Analysis_RippleTest_FailSign, () =>
+            {
+                RippleTest tRipple = ActiveChannel.activeTrace.RippleTest;
+                tRipple.FailSign = !tRipple.FailSign;
+                if (tRipple.FailSign)
+                    ActiveChannel.ShowTips();
+                else
+                    ActiveChannel.HideTips();
+            });
+            foreach (ToolStripControlHost tHost in m.Analysis_RippleTest_Value.MenuItems)
+            {
+                string tValue = tHost.Control.Text;
+                On((m_ToolStripButtonTextBox)tHost.Control, () =>
+                {
+                    ActiveChannel.activeTrace.RippleTest.RippleValue = tValue;
+                    mainMenu1.MenuBack_TB();
+                });
+            }
+            foreach (ToolStripControlHost tHost in m.Analysis_RippleTest_Band.MenuItems)
+            {
+                int tBand = Convert.ToInt32(tHost.Control.Text);
+                On((m_ToolStripButtonTextBox)tHost.Control, () =>
+                {
+                    ActiveChannel.activeTrace.RippleTest.RippleBand = tBand;
+                    mainMenu1.MenuBack_TB();
+                });
+            }
+            On(m.Analysis_RippleTest_EditLimit_Add, () => EditBands(() => ActiveChannel.activeTrace.RippleTest.Bands.Add(new Band())));
+            On(m.Analysis_RippleTest_EditLimit_Delete, () => EditBands(() =>
+            {
+                if (dataGridView_RippleBands.CurrentRow != null)
+                    ActiveChannel.activeTrace.RippleTest.Bands.RemoveAt(dataGridView_RippleBands.CurrentRow.Index);
+            }));
+            On(m.Analysis_RippleTest_EditLimit_Clear, () => EditBands(() => ActiveChannel.activeTrace.RippleTest.Bands.Clear()));
+            On(m.Analysis_RippleTest_EditLimit_Export, () => ExportBands());
+            On(m.Analysis_RippleTest_EditLimit_Import, () => ImportBands());
             foreach (m_ToolStripButtonTextBox tCancle in new m_ToolStripButtonTextBox[] { m.Calibration_Calibrate_1PortCal_Cancle, m.Calibration_Calibrate_1PortCal_SelectPort_Cancle, m.Calibration_Calibrate_2PortCal_Cancle, m.Calibration_Calibrate_2PortCal_Reflection_Cancle, m.Calibration_Calibrate_2PortCal_Transmission_Cancle })
                 On(tCancle, () => mainMenu1.MenuBack_TB());
         }
@@ -387,7 +449,7 @@ namespace VectorStarExpand
             {
                 tDialog.InitialDirectory = iConfig.CalKitFilePath;
                 tDialog.Filter = "All files (*.*)|*.*";
-                if (tDialog.ShowDialog(this) != DialogResult.OK) return;
+                if (ShowFileDialog(tDialog) != DialogResult.OK) return;
                 Remote.LoadCalKit(tDialog.FileName);
                 iConfig.CalKitFilePath = Path.GetDirectoryName(tDialog.FileName);
                 iConfig.LaestLoadedCalKitFile = Path.GetFileName(tDialog.FileName);
@@ -510,6 +572,188 @@ namespace VectorStarExpand
         }
         #endregion
 
+        #region Ripple bands
+        /// <summary>
+        /// The table of the active trace's ripple bands shows while the Edit Ripple Limit page is
+        /// open; leaving the page saves the bands.
+        /// </summary>
+        private void mainMenu1_PageChanged(object sender, EventArgs e)
+        {
+            bool isEditPage = mainMenu1.active_ToolStripButtonTextBox == mainMenu1.Analysis_RippleTest_EditLimit;
+            if (isEditPage && editingChannel == null)
+                StartEditingBands();
+            else if (!isEditPage && editingChannel != null)
+                StopEditingBands();
+        }
+
+        private void StartEditingBands()
+        {
+            if (ActiveChannel == null) return;
+            editingChannel = ActiveChannel;
+            editingChannel.IsEditingRippleLimit = true;
+            dataGridView_RippleBands.Visible = true;
+            FillBands(true);
+        }
+
+        private void StopEditingBands()
+        {
+            dataGridView_RippleBands.Visible = false;
+            editingChannel.IsEditingRippleLimit = false;
+            editingChannel.SaveTraceRippleBands();
+            editingChannel = null;
+        }
+
+        private void ChannelControl_NeedUpdateRipperViewer(object sender, EventArgs e)
+        {
+            if (sender == editingChannel)
+                FillBands(false);
+        }
+
+        private void ChannelControl_TraceActived(object sender, EventArgs e)
+        {
+            if (sender == editingChannel)
+                FillBands(true);
+        }
+
+        /// <summary>
+        /// Shows the active trace's bands; rows are made anew when asked or when their count
+        /// changed, else only the cells that are not being edited are refreshed.
+        /// </summary>
+        private void FillBands(bool isNew)
+        {
+            Bands tBands = editingChannel.activeTrace.RippleTest.Bands;
+            IsFillingBands = true;
+            if (isNew || dataGridView_RippleBands.Rows.Count != tBands.Count)
+            {
+                dataGridView_RippleBands.Rows.Clear();
+                for (int i = 0; i < tBands.Count; i++)
+                    dataGridView_RippleBands.Rows.Add();
+            }
+            for (int i = 0; i < tBands.Count; i++)
+            {
+                Band tBand = tBands[i];
+                object[] tValues = { tBand.Type, Methods.FreqConvert(tBand.StartStimulus), Methods.FreqConvert(tBand.EndStimulus), Number(tBand.MaxRipple),
+                    Number(tBand.RippleValue), double.IsNaN(tBand.RippleValue) ? "" : (tBand.IsPass ? "Pass" : "Fail") };
+                for (int j = 0; j < tValues.Length; j++)
+                {
+                    DataGridViewCell tCell = dataGridView_RippleBands.Rows[i].Cells[j];
+                    if (!tCell.IsInEditMode && !Equals(tCell.Value, tValues[j]))
+                        tCell.Value = tValues[j];
+                }
+            }
+            IsFillingBands = false;
+        }
+
+        private static string Number(double iValue)
+        {
+            return double.IsNaN(iValue) ? "" : iValue.ToString("0.000");
+        }
+
+        /// <summary>
+        /// An edited cell is written to its band: a frequency as "&lt;number&gt; &lt;unit&gt;"
+        /// or in Hz, an empty Max Ripple as no limit.
+        /// </summary>
+        private void dataGridView_RippleBands_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            if (IsFillingBands || editingChannel == null || e.RowIndex < 0) return;
+            Band tBand = editingChannel.activeTrace.RippleTest.Bands[e.RowIndex];
+            string tText = Convert.ToString(dataGridView_RippleBands.Rows[e.RowIndex].Cells[e.ColumnIndex].Value).Trim();
+            try
+            {
+                switch (e.ColumnIndex)
+                {
+                    case 0:
+                        tBand.Type = tText;
+                        break;
+                    case 1:
+                        tBand.StartStimulus = ParseFreq(tText);
+                        break;
+                    case 2:
+                        tBand.EndStimulus = ParseFreq(tText);
+                        break;
+                    case 3:
+                        tBand.MaxRipple = tText.Length == 0 ? double.NaN : Convert.ToDouble(tText);
+                        break;
+                }
+            }
+            catch (FormatException tE)
+            {
+                ShowError(tE.Message);
+            }
+            FillBands(false);
+        }
+
+        private static double ParseFreq(string iText)
+        {
+            string[] tParts = iText.Split(' ');
+            double tValue = Convert.ToDouble(tParts[0]);
+            switch (tParts.Length > 1 ? tParts[1] : "Hz")
+            {
+                case "GHz":
+                    return tValue * 1e9;
+                case "MHz":
+                    return tValue * 1e6;
+                case "KHz":
+                    return tValue * 1e3;
+                default:
+                    return tValue;
+            }
+        }
+
+        private void EditBands(Action iEdit)
+        {
+            iEdit();
+            if (editingChannel != null)
+                FillBands(true);
+        }
+
+        /// <summary>
+        /// Writes the active trace's bands as XML, as SaveTraceRippleBands does, to a file picked
+        /// in a dialog.
+        /// </summary>
+        private void ExportBands()
+        {
+            using (SaveFileDialog tDialog = new SaveFileDialog())
+            {
+                if (!PickBandsFile(tDialog)) return;
+                using (FileStream fs = File.Create(tDialog.FileName))
+                {
+                    new XmlSerializer(typeof(Bands)).Serialize(fs, ActiveChannel.activeTrace.RippleTest.Bands);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads bands from a file picked in a dialog into the active trace.
+        /// </summary>
+        private void ImportBands()
+        {
+            using (OpenFileDialog tDialog = new OpenFileDialog())
+            {
+                if (!PickBandsFile(tDialog)) return;
+                using (FileStream fs = File.OpenRead(tDialog.FileName))
+                {
+                    Bands tBands = (Bands)new XmlSerializer(typeof(Bands)).Deserialize(fs);
+                    EditBands(() => ActiveChannel.activeTrace.RippleTest.Bands = tBands);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Asks for a bands file in the folder used last, and keeps its folder and name.
+        /// </summary>
+        private bool PickBandsFile(FileDialog iDialog)
+        {
+            iDialog.InitialDirectory = iConfig.RippleBandsFilePath;
+            iDialog.FileName = iConfig.LaestLoadedRippleBandsFile;
+            iDialog.Filter = "XML files (*.xml)|*.xml|All files (*.*)|*.*";
+            if (ShowFileDialog(iDialog) != DialogResult.OK) return false;
+            iConfig.RippleBandsFilePath = Path.GetDirectoryName(iDialog.FileName);
+            iConfig.LaestLoadedRippleBandsFile = Path.GetFileName(iDialog.FileName);
+            return true;
+        }
+        #endregion
+
         #region Menu values
         /// <summary>
         /// Shows in the menu's value boxes what the active channel holds.
@@ -549,6 +793,15 @@ namespace VectorStarExpand
             m.Calibration_Correction.ItemValue.Text = OnOff(tConfig.IsCorrectionON);
             m.Calibration_Calibrate_1PortCal_SelectPort.ItemValue.Text = tConfig.Cal_1Port_SelectPort;
             m.Calibration_LoadCalKit.ItemValue.Text = iConfig.LaestLoadedCalKitFile;
+            if (tChannel.activeTrace != null)
+            {
+                RippleTest tRipple = tChannel.activeTrace.RippleTest;
+                m.Analysis_RippleTest_State.ItemValue.Text = OnOff(tRipple.Enable);
+                m.Analysis_RippleTest_Limit.ItemValue.Text = OnOff(tRipple.RippleLimit);
+                m.Analysis_RippleTest_Value.ItemValue.Text = tRipple.RippleValue;
+                m.Analysis_RippleTest_Band.ItemValue.Text = tRipple.RippleBand.ToString();
+                m.Analysis_RippleTest_FailSign.ItemValue.Text = OnOff(tRipple.FailSign);
+            }
             m.Stimulus_Start.ItemValue.Text = Methods.FreqConvert(tConfig.StartFreq);
             m.Stimulus_Stop.ItemValue.Text = Methods.FreqConvert(tConfig.StopFreq);
             m.Stimulus_Center.ItemValue.Text = Methods.FreqConvert(tConfig.CenterFreq);

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace BaseMenu
@@ -12,6 +13,11 @@ namespace BaseMenu
         private m_ToolStripButtonTextBox _active_ToolStripButtonTextBox = null;
         private ToolStripItem[] _HomeMenuItems = null;
         private string _HomeTitle = null;
+
+        /// <summary>
+        /// Raised each time a page is shown.
+        /// </summary>
+        public event EventHandler PageChanged;
 
         public BaseMenu()
         {
@@ -82,19 +88,23 @@ namespace BaseMenu
             toolStrip_Items.Items.AddRange(iItems);
             toolStrip_Items.ResumeLayout();
             label_MenuTitle.Text = iTitle;
+            if (PageChanged != null)
+            {
+                PageChanged(this, EventArgs.Empty);
+            }
         }
 
-        private void ToolStripButton_back_Click(object sender, System.EventArgs e)
+        private void ToolStripButton_back_Click(object sender, EventArgs e)
         {
             MenuBack_TB();
         }
 
-        private void ToolStripButton_next_Click(object sender, System.EventArgs e)
+        private void ToolStripButton_next_Click(object sender, EventArgs e)
         {
             MenuNext_TB();
         }
 
-        private void ToolStripButton_home_Click(object sender, System.EventArgs e)
+        private void ToolStripButton_home_Click(object sender, EventArgs e)
         {
             MenuHome_TB();
         }
