@@ -663,7 +663,8 @@ namespace VectorStarExpand
                 switch (e.ColumnIndex)
                 {
                     case 0:
-                        tBand.Type = tText;
+                        if (tText == "ON" || tText == "OFF")
+                            tBand.Type = tText;
                         break;
                     case 1:
                         tBand.StartStimulus = ParseFreq(tText);

@@ -32,6 +32,27 @@ namespace Tests
         }
 
         [Fact]
+        public void ChannelsActivateOnAClickAndFillTheAreaOnADoubleClick()
+        {
+            using (App tApp = new App(iFixture))
+            {
+                Ui.Press(tApp.Menu.Display_AllocateChannels_2Block);
+                Assert.True(Ui.WaitFor(() => tApp.CH(2) != null && tApp.CH(2).iCHConfig.IsReady));
+                StatusStrip tStatus1 = (StatusStrip)tApp.CH(1).Controls[0].Controls[1];
+                Ui.Press(tStatus1);
+                Assert.True(tApp.CH(1).IsActive && !tApp.CH(2).IsActive);
+                Assert.Same(tApp.CH(1), tApp.Config.ActiveChannel);
+
+                Ui.Run(() => Ui.Call(tStatus1, "OnDoubleClick", EventArgs.Empty));
+                Assert.False(tApp.CH(2).Visible);
+                Assert.Equal(Ui.Run(() => tApp.CH(1).Parent.ClientSize), Ui.Run(() => tApp.CH(1).Size));
+                Ui.Run(() => Ui.Call(tStatus1, "OnDoubleClick", EventArgs.Empty));
+                Assert.True(tApp.CH(2).Visible);
+                Assert.True(Ui.Run(() => tApp.CH(2).Top >= tApp.CH(1).Bottom));
+            }
+        }
+
+        [Fact]
         public void TheStartTakesItsErrorPathWhenNothingListens()
         {
             Config tConfig = new Config() { ResourceName = "TCPIP::127.0.0.1::" + AnalyzerLinkTests.FreePort() + "::SOCKET" };

@@ -232,6 +232,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
         /// </summary>
         private void PaintLegend(Graphics g, Legend legend, Dictionary<string, float> dockedOffsets)
         {
+            // The legends of a hidden area are hidden with it.
+            ChartArea dockedArea = ChartAreas.FindByName(legend.DockedToChartArea);
+            if (dockedArea != null && !dockedArea.Visible) return;
             List<List<LegendCellText>> rows = new List<List<LegendCellText>>();
             foreach (Series tSeries in new List<Series>(Series))
             {
@@ -278,8 +281,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 rect = new RectangleF(legend.Position.X * ClientSize.Width / 100f, legend.Position.Y * ClientSize.Height / 100f, width, rowHeight * rows.Count);
             else
             {
-                ChartArea area = legend.IsDockedInsideChartArea ? ChartAreas.FindByName(legend.DockedToChartArea) : null;
-                if (area != null && !area.Visible) return;
+                ChartArea area = legend.IsDockedInsideChartArea ? dockedArea : null;
                 RectangleF plot = area != null ? area.PlotRectangle : new RectangleF(0, 0, ClientSize.Width, ClientSize.Height);
                 string key = (area != null ? area.Name : "") + (legend.Docking == Docking.Right ? "R" : "L");
                 float offset;
