@@ -32,8 +32,17 @@ namespace VectorStarExpand
         private Config iConfig;
         private ChannelControl[] iChannels = new ChannelControl[4];
         private ChannelControl maximizedChannel = null;
+        /// <summary>
+        /// The channels of the layout, and of those the ones on the screen (one when maximized).
+        /// </summary>
+        private List<ChannelControl> layoutChannels = new List<ChannelControl>();
+        private List<ChannelControl> shownChannels = new List<ChannelControl>();
         private Dictionary<m_ToolStripButtonTextBox, InputSetting> InputSettings = new Dictionary<m_ToolStripButtonTextBox, InputSetting>();
         private m_ToolStripButtonTextBox activeInputItem = null;
+        /// <summary>
+        /// Marker 1 to Marker 9.
+        /// </summary>
+        private m_ToolStripButtonTextBox[] MarkerItems;
 
         private ChannelControl editingChannel = null;
         private bool IsFillingBands = false;
@@ -53,6 +62,8 @@ namespace VectorStarExpand
             ShowError = tText => MessageBox.Show(this, tText, "VNA", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             ShowFileDialog = tDialog => tDialog.ShowDialog(this);
             InitializeComponent();
+            MainMenu m = mainMenu1;
+            MarkerItems = new m_ToolStripButtonTextBox[] { m.Marker_Marker1, m.Marker_Marker2, m.Marker_Marker3, m.Marker_Marker4, m.Marker_Marker5, m.Marker_Marker6, m.Marker_Marker7, m.Marker_Marker8, m.Marker_Marker9 };
             ChannelControl.ActiveEvent += new ChannelControl.Active_EventHandler(ChannelControl_ActiveEvent);
             ChannelControl.DoubleClickEvent += new ChannelControl.DoubleClick_EventHandler(ChannelControl_DoubleClickEvent);
             ChannelControl.NeedUpdateRipperViewer += new ChannelControl.NeedUpdateRipperViewer_EventHandler(ChannelControl_NeedUpdateRipperViewer);
@@ -99,17 +110,22 @@ namespace VectorStarExpand
             if (tCount < 1 || tCount > 4) tCount = 1;
             if (maximizedChannel != null && Array.IndexOf(iChannels, maximizedChannel) >= tCount)
                 maximizedChannel = null;
+            layoutChannels.Clear();
+            shownChannels.Clear();
             for (int i = 0; i < iChannels.Length; i++)
             {
                 if (i < tCount && iChannels[i] == null)
                 {
                     iChannels[i] = new ChannelControl();
-                    iChannels[i].Name = "CH" + (i + 1);
                     iChannels[i].ChannelName = "CH" + (i + 1);
                     panel_Channels.Controls.Add(iChannels[i]);
                 }
+                if (i < tCount)
+                    layoutChannels.Add(iChannels[i]);
+                if (i < tCount && (maximizedChannel == null || maximizedChannel == iChannels[i]))
+                    shownChannels.Add(iChannels[i]);
                 if (iChannels[i] != null)
-                    iChannels[i].Visible = i < tCount && (maximizedChannel == null || maximizedChannel == iChannels[i]);
+                    iChannels[i].Visible = shownChannels.Contains(iChannels[i]);
             }
             panel_Channels.PerformLayout();
         }
@@ -119,15 +135,12 @@ namespace VectorStarExpand
         /// </summary>
         private void panel_Channels_Layout(object sender, LayoutEventArgs e)
         {
-            List<ChannelControl> tShown = new List<ChannelControl>();
-            foreach (ChannelControl tChannel in iChannels)
-                if (tChannel != null && tChannel.Visible) tShown.Add(tChannel);
-            int tColumns = tShown.Count == 4 ? 2 : 1;
-            int tRows = Math.Max(1, (tShown.Count + tColumns - 1) / tColumns);
+            int tColumns = shownChannels.Count == 4 ? 2 : 1;
+            int tRows = Math.Max(1, (shownChannels.Count + tColumns - 1) / tColumns);
             int tWidth = panel_Channels.ClientSize.Width / tColumns;
             int tHeight = panel_Channels.ClientSize.Height / tRows;
-            for (int i = 0; i < tShown.Count; i++)
-                tShown[i].SetBounds((i % tColumns) * tWidth, (i / tColumns) * tHeight, tWidth, tHeight);
+            for (int i = 0; i < shownChannels.Count; i++)
+                shownChannels[i].SetBounds((i % tColumns) * tWidth, (i / tColumns) * tHeight, tWidth, tHeight);
         }
 
         private void ChannelControl_ActiveEvent(object sender, EventArgs e)
@@ -160,14 +173,13 @@ namespace VectorStarExpand
         }
 
         /// <summary>
-        /// At exit every shown channel saves its chart, settings and ripple bands, and the
-        /// settings are written back.
+        /// At exit every channel of the layout saves its chart, settings and ripple bands, and
+        /// the settings are written back.
         /// </summary>
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            foreach (ChannelControl tChannel in iChannels)
+            foreach (ChannelControl tChannel in layoutChannels)
             {
-                if (tChannel == null || !tChannel.Visible) continue;
                 tChannel.SerializeChannel();
                 tChannel.SaveTraceRippleBands();
             }
@@ -260,24 +272,23 @@ namespace VectorStarExpand
             On(m.Calibration_Calibrate_2PortCal, () => SetupCalibration(ANVNA.VAL_ANRITSU_VNA_CALIBRATION_TYPE_FULLTWOPORT, m.Calibration_Calibrate_2PortCal_Setup));
             foreach (m_ToolStripButtonTextBox tPort in new m_ToolStripButtonTextBox[] { m.Calibration_Calibrate_1PortCal_SelectPort_Port1, m.Calibration_Calibrate_1PortCal_SelectPort_Port2 })
             {
-                m_ToolStripButtonTextBox tItem = tPort;
-                On(tItem, () =>
+                On(tPort, () =>
                 {
-                    ActiveChannel.iCHConfig.Cal_1Port_SelectPort = tItem.Text;
+                    ActiveChannel.iCHConfig.Cal_1Port_SelectPort = tPort.Text;
                     mainMenu1.MenuBack_TB();
                 });
             }
-            On(m.Calibration_Calibrate_1PortCal_Open, () => MeasureStandard(m.Calibration_Calibrate_1PortCal_Open, "OPEN", SelectedPort()));
-            On(m.Calibration_Calibrate_1PortCal_Short, () => MeasureStandard(m.Calibration_Calibrate_1PortCal_Short, "SHOR", SelectedPort()));
-            On(m.Calibration_Calibrate_1PortCal_Load, () => MeasureStandard(m.Calibration_Calibrate_1PortCal_Load, "LOAD", SelectedPort()));
-            On(m.Calibration_Calibrate_2PortCal_Reflection_Port1_Open, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port1_Open, "OPEN", "1"));
-            On(m.Calibration_Calibrate_2PortCal_Reflection_Port1_Short, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port1_Short, "SHOR", "1"));
-            On(m.Calibration_Calibrate_2PortCal_Reflection_Port1_Load, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port1_Load, "LOAD", "1"));
-            On(m.Calibration_Calibrate_2PortCal_Reflection_Port2_Open, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port2_Open, "OPEN", "2"));
-            On(m.Calibration_Calibrate_2PortCal_Reflection_Port2_Short, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port2_Short, "SHOR", "2"));
-            On(m.Calibration_Calibrate_2PortCal_Reflection_Port2_Load, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port2_Load, "LOAD", "2"));
-            On(m.Calibration_Calibrate_2PortCal_Transmission_Port12, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Transmission_Port12, "THRU", "1,2"));
-            On(m.Calibration_Calibrate_2PortCal_Isolation, () => MeasureStandard(m.Calibration_Calibrate_2PortCal_Isolation, "ISOL", "1,2"));
+            OnStandard(m.Calibration_Calibrate_1PortCal_Open, "OPEN", null);
+            OnStandard(m.Calibration_Calibrate_1PortCal_Short, "SHOR", null);
+            OnStandard(m.Calibration_Calibrate_1PortCal_Load, "LOAD", null);
+            OnStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port1_Open, "OPEN", "1");
+            OnStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port1_Short, "SHOR", "1");
+            OnStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port1_Load, "LOAD", "1");
+            OnStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port2_Open, "OPEN", "2");
+            OnStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port2_Short, "SHOR", "2");
+            OnStandard(m.Calibration_Calibrate_2PortCal_Reflection_Port2_Load, "LOAD", "2");
+            OnStandard(m.Calibration_Calibrate_2PortCal_Transmission_Port12, "THRU", "1,2");
+            OnStandard(m.Calibration_Calibrate_2PortCal_Isolation, "ISOL", "1,2");
             On(m.Calibration_Calibrate_1PortCal_Done, () => ApplyCalibration());
             On(m.Calibration_Calibrate_2PortCal_Done, () => ApplyCalibration());
             // Ripple Limit
@@ -415,20 +426,16 @@ namespace VectorStarExpand
         }
 
         /// <summary>
-        /// The port of a 1-port calibration, from the Select Port choice ("1*" or "2").
+        /// A press on the item has the analyzer measure the standard on the ports ("1", "1,2"),
+        /// or for a 1-port calibration on the Select Port choice ("1*" or "2"), and marks it done.
         /// </summary>
-        private string SelectedPort()
+        private void OnStandard(m_ToolStripButtonTextBox iItem, string iStandard, string iPorts)
         {
-            return ActiveChannel.iCHConfig.Cal_1Port_SelectPort.TrimEnd('*');
-        }
-
-        /// <summary>
-        /// Has the analyzer measure a standard and marks it done on its key.
-        /// </summary>
-        private void MeasureStandard(m_ToolStripButtonTextBox iItem, string iStandard, string iPorts)
-        {
-            Remote.MeasureCalStandard(iStandard, iPorts, ActiveChannel.iCHConfig.ChannelIndex);
-            iItem.ItemValue.Text = "Done";
+            On(iItem, () =>
+            {
+                Remote.MeasureCalStandard(iStandard, iPorts ?? ActiveChannel.iCHConfig.Cal_1Port_SelectPort.TrimEnd('*'), ActiveChannel.iCHConfig.ChannelIndex);
+                iItem.ItemValue.Text = "Done";
+            });
         }
 
         /// <summary>
@@ -458,11 +465,8 @@ namespace VectorStarExpand
 
         private void SetShownSweepMode(SweepMode iSweepMode)
         {
-            foreach (ChannelControl tChannel in iChannels)
-            {
-                if (tChannel != null && tChannel.Visible)
-                    tChannel.iCHConfig.SweepMode = iSweepMode;
-            }
+            foreach (ChannelControl tChannel in layoutChannels)
+                tChannel.iCHConfig.SweepMode = iSweepMode;
         }
         #endregion
 
@@ -490,18 +494,6 @@ namespace VectorStarExpand
                 SearchMarker(MarkerSearchType.Target);
             });
             AddInput(m.MarkerFunction_FontSize, () => ActiveChannel.iCHConfig.MarkerFontSize, v => ActiveChannel.iCHConfig.MarkerFontSize = v);
-        }
-
-        /// <summary>
-        /// Marker 1 to Marker 9.
-        /// </summary>
-        private m_ToolStripButtonTextBox[] MarkerItems
-        {
-            get
-            {
-                MainMenu m = mainMenu1;
-                return new m_ToolStripButtonTextBox[] { m.Marker_Marker1, m.Marker_Marker2, m.Marker_Marker3, m.Marker_Marker4, m.Marker_Marker5, m.Marker_Marker6, m.Marker_Marker7, m.Marker_Marker8, m.Marker_Marker9 };
-            }
         }
 
         private void AddInput(m_ToolStripButtonTextBox iItem, Func<double> iGet, Action<double> iSet)
@@ -775,6 +767,12 @@ namespace VectorStarExpand
                     DataPoint tMarker = tChannel.activeTrace.markerSeries.Points[i];
                     MarkerItems[i].ItemValue.Text = tMarker.MarkerSize != 0 ? Methods.FreqConvert(tMarker.XValue) : "";
                 }
+                RippleTest tRipple = tChannel.activeTrace.RippleTest;
+                m.Analysis_RippleTest_State.ItemValue.Text = OnOff(tRipple.Enable);
+                m.Analysis_RippleTest_Limit.ItemValue.Text = OnOff(tRipple.RippleLimit);
+                m.Analysis_RippleTest_Value.ItemValue.Text = tRipple.RippleValue;
+                m.Analysis_RippleTest_Band.ItemValue.Text = tRipple.RippleBand.ToString();
+                m.Analysis_RippleTest_FailSign.ItemValue.Text = OnOff(tRipple.FailSign);
             }
             m.Scale_Divisions.ItemValue.Text = tChannel.Divisions.ToString();
             m.Scale_Scale_Div.ItemValue.Text = tChannel.ScalePerDiv.ToString();
@@ -794,15 +792,6 @@ namespace VectorStarExpand
             m.Calibration_Correction.ItemValue.Text = OnOff(tConfig.IsCorrectionON);
             m.Calibration_Calibrate_1PortCal_SelectPort.ItemValue.Text = tConfig.Cal_1Port_SelectPort;
             m.Calibration_LoadCalKit.ItemValue.Text = iConfig.LaestLoadedCalKitFile;
-            if (tChannel.activeTrace != null)
-            {
-                RippleTest tRipple = tChannel.activeTrace.RippleTest;
-                m.Analysis_RippleTest_State.ItemValue.Text = OnOff(tRipple.Enable);
-                m.Analysis_RippleTest_Limit.ItemValue.Text = OnOff(tRipple.RippleLimit);
-                m.Analysis_RippleTest_Value.ItemValue.Text = tRipple.RippleValue;
-                m.Analysis_RippleTest_Band.ItemValue.Text = tRipple.RippleBand.ToString();
-                m.Analysis_RippleTest_FailSign.ItemValue.Text = OnOff(tRipple.FailSign);
-            }
             m.Stimulus_Start.ItemValue.Text = Methods.FreqConvert(tConfig.StartFreq);
             m.Stimulus_Stop.ItemValue.Text = Methods.FreqConvert(tConfig.StopFreq);
             m.Stimulus_Center.ItemValue.Text = Methods.FreqConvert(tConfig.CenterFreq);

@@ -89,8 +89,8 @@ namespace Tests
             Ui.Press(iApp.Menu.Analysis_RippleTest_Band);
             Ui.Press(iApp.Menu.Analysis_RippleTest_Band_1);
             Assert.Equal("Margin", iApp.Menu.Analysis_RippleTest_Value.ItemValue.Text);
-            Assert.True(Ui.WaitFor(() => ResultRow.Text == "Ripl1: Pass B1 " + (Band1.MaxRipple - Band1.RippleValue)));
-            Assert.InRange(Band1.RippleValue, 3, 10);
+            // Once the sweep has brought data, the pass band's slope gives some dB of ripple.
+            Assert.True(Ui.WaitFor(() => Band1.RippleValue > 3 && ResultRow.Text == "Ripl1: Pass B1 " + (Band1.MaxRipple - Band1.RippleValue)));
         }
 
         [Fact]

@@ -27,11 +27,6 @@ namespace VNARemote
         /// </summary>
         public static int Timeout = 10000;
 
-        public static string ResourceName
-        {
-            get { return _ResourceName; }
-        }
-
         #region Session
         public static void Open(string ResourceName)
         {

@@ -216,13 +216,13 @@ namespace AnalyzerStandIn
                 switch (iKey)
                 {
                     case "FREQ:STAR":
-                        if (!isQuery) SetSpan(iCh, Frequency(iArg), Math.Max(iCh.Stop, Frequency(iArg)));
+                        if (!isQuery) SetSpan(iCh, Number(iArg), Math.Max(iCh.Stop, Number(iArg)));
                         return Text(iCh.Start);
                     case "FREQ:STOP":
-                        if (!isQuery) SetSpan(iCh, Math.Min(iCh.Start, Frequency(iArg)), Frequency(iArg));
+                        if (!isQuery) SetSpan(iCh, Math.Min(iCh.Start, Number(iArg)), Number(iArg));
                         return Text(iCh.Stop);
                     case "FREQ:CENT":
-                        if (!isQuery) SetSpan(iCh, Frequency(iArg) - (iCh.Stop - iCh.Start) / 2, Frequency(iArg) + (iCh.Stop - iCh.Start) / 2);
+                        if (!isQuery) SetSpan(iCh, Number(iArg) - (iCh.Stop - iCh.Start) / 2, Number(iArg) + (iCh.Stop - iCh.Start) / 2);
                         return Text((iCh.Start + iCh.Stop) / 2);
                     case "FREQ:SPAN":
                         if (!isQuery) SetSpan(iCh, (iCh.Start + iCh.Stop) / 2 - Math.Abs(Number(iArg)) / 2, (iCh.Start + iCh.Stop) / 2 + Math.Abs(Number(iArg)) / 2);
@@ -473,11 +473,6 @@ namespace AnalyzerStandIn
                     if (tDecade * tStep >= iIFBW * 0.999999)
                         return Math.Min(1e6, tDecade * tStep);
             return 1e6;
-        }
-
-        private static double Frequency(string iArg)
-        {
-            return Number(iArg);
         }
 
         private static double Number(string iArg)

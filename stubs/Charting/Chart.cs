@@ -21,7 +21,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
         private readonly BorderSkin borderSkin = new BorderSkin();
         private readonly Timer refreshTimer = new Timer();
 
-        public event EventHandler<ViewEventArgs> AxisViewChanged;
+        /// <summary>
+        /// Views are not zoomed here, so this is never raised.
+        /// </summary>
+        public event EventHandler<ViewEventArgs> AxisViewChanged { add { } remove { } }
 
         public Chart()
         {
@@ -53,12 +56,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         public void EndInit()
         {
-        }
-
-        protected virtual void OnAxisViewChanged(ViewEventArgs e)
-        {
-            if (AxisViewChanged != null)
-                AxisViewChanged(this, e);
         }
 
         private void refreshTimer_Tick(object sender, EventArgs e)

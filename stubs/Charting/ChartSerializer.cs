@@ -35,11 +35,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             new XDocument(root).Save(stream);
         }
 
-        public void Load(Stream stream)
-        {
-            Load(new StreamReader(stream));
-        }
-
         /// <summary>
         /// Replaces the chart's areas, series and legends with the saved ones. A text that is not
         /// a saved chart throws an XmlException.
