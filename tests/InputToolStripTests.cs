@@ -61,6 +61,14 @@ namespace Tests
         }
 
         [Fact]
+        public void ValuesAreWrittenInTheLargestUnitThatKeepsThemAtOneOrMore()
+        {
+            Assert.Equal(new[] { "2.5 GHz", "100 KHz", "999 MHz", "1.000000001 GHz", "0 Hz", "-3 MHz" },
+                new[] { 2.5e9, 100e3, 999e6, 1000000001, 0, -3e6 }.Select(Base.Methods.FreqConvert));
+            Assert.Equal(new[] { "1.5 ns", "2 ms", "0 ps" }, new[] { 1.5e-9, 2e-3, 0 }.Select(Base.Methods.GroupDelayConvert));
+        }
+
+        [Fact]
         public void FineAndCoarseStepsFollowTheRulesAndSubmit()
         {
             List<double> tSubmitted = new List<double>();

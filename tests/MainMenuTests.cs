@@ -31,6 +31,14 @@ namespace Tests
                     tForm.Show();
                     Assert.Equal("VNA", Title(tMenu));
 
+                    // A press on an item's value box is a press on the item.
+                    int tPresses = 0;
+                    tMenu.m_Measurement.Click += (sender, e) => tPresses++;
+                    Ui.Press(tMenu.m_Measurement.ItemValue);
+                    Assert.Equal(1, tPresses);
+                    Assert.Equal("Measurement", Title(tMenu));
+                    tMenu.MenuHome_TB();
+
                     Ui.Press(tMenu.m_Display);
                     Assert.Equal("Display", Title(tMenu));
                     Assert.Equal(new Control[] { tMenu.Display_AllocateChannels, tMenu.Display_NumberOfTraces, tMenu.Display_AllocateTraces, tMenu.Display_MultiTrace }, Page(tMenu));
