@@ -538,20 +538,7 @@ namespace VectorStarExpand
             if (sender != inputToolStrip1 || activeInputItem == null || ActiveChannel == null) return;
             double tValue = inputToolStrip1.Value;
             if (activeInputItem.UnitType == UnitType.UnitType_Frequency)
-            {
-                switch (inputToolStrip1.Unit)
-                {
-                    case "GHz":
-                        tValue *= 1e9;
-                        break;
-                    case "MHz":
-                        tValue *= 1e6;
-                        break;
-                    case "KHz":
-                        tValue *= 1e3;
-                        break;
-                }
-            }
+                tValue = Methods.ToHz(tValue, inputToolStrip1.Unit);
             try
             {
                 InputSettings[activeInputItem].Set(tValue);
@@ -679,18 +666,7 @@ namespace VectorStarExpand
         private static double ParseFreq(string iText)
         {
             string[] tParts = iText.Split(' ');
-            double tValue = Convert.ToDouble(tParts[0]);
-            switch (tParts.Length > 1 ? tParts[1] : "Hz")
-            {
-                case "GHz":
-                    return tValue * 1e9;
-                case "MHz":
-                    return tValue * 1e6;
-                case "KHz":
-                    return tValue * 1e3;
-                default:
-                    return tValue;
-            }
+            return Methods.ToHz(Convert.ToDouble(tParts[0]), tParts.Length > 1 ? tParts[1] : "Hz");
         }
 
         private void EditBands(Action iEdit)

@@ -82,6 +82,14 @@ namespace Tests
         }
 
         /// <summary>
+        /// The values of a trace of a chart, read on the user-interface thread.
+        /// </summary>
+        public static double[] Values(Chart iChart, string iTrace)
+        {
+            return Run(() => iChart.Series[iTrace].Points.ToArray().Select(p => p.YValues[0]).ToArray());
+        }
+
+        /// <summary>
         /// A press on a control, as a click of the mouse raises it.
         /// </summary>
         public static void Press(Control iControl)
@@ -172,7 +180,7 @@ namespace Tests
         /// </summary>
         public double[] Values(string iTrace)
         {
-            return Ui.Run(() => Chart.Series[iTrace].Points.ToArray().Select(p => p.YValues[0]).ToArray());
+            return Ui.Values(Chart, iTrace);
         }
 
         public void Dispose()
@@ -225,7 +233,7 @@ namespace Tests
 
         public double[] Values(int iIndex, string iTrace)
         {
-            return Ui.Run(() => Chart(iIndex).Series[iTrace].Points.ToArray().Select(p => p.YValues[0]).ToArray());
+            return Ui.Values(Chart(iIndex), iTrace);
         }
 
         /// <summary>

@@ -20,6 +20,15 @@ namespace Base
         }
 
         /// <summary>
+        /// A number in one of FreqConvert's units (GHz, MHz, KHz) in Hz; any other unit is Hz.
+        /// </summary>
+        public static double ToHz(double value, string unit)
+        {
+            int i = Array.IndexOf(FreqUnits, unit);
+            return i < 0 ? value : value * FreqScales[i];
+        }
+
+        /// <summary>
         /// The same kind of text for a delay, in s, ms, us, ns or ps.
         /// </summary>
         public static string GroupDelayConvert(double seconds)
