@@ -43,9 +43,14 @@ namespace Tests
                 Assert.True(tApp.CH(1).IsActive && !tApp.CH(2).IsActive);
                 Assert.Same(tApp.CH(1), tApp.Config.ActiveChannel);
 
+                // Each double-click comes after the last resize has settled, as a user's does:
+                // Mono's X11 driver later applies the size the X server reports back, which would
+                // overtake a resize made before that report is read.
+                System.Threading.Thread.Sleep(300);
                 Ui.Run(() => Ui.Call(tStatus1, "OnDoubleClick", EventArgs.Empty));
                 Assert.False(tApp.CH(2).Visible);
                 Assert.Equal(Ui.Run(() => tApp.CH(1).Parent.ClientSize), Ui.Run(() => tApp.CH(1).Size));
+                System.Threading.Thread.Sleep(300);
                 Ui.Run(() => Ui.Call(tStatus1, "OnDoubleClick", EventArgs.Empty));
                 Assert.True(tApp.CH(2).Visible);
                 Assert.True(Ui.Run(() => tApp.CH(2).Top >= tApp.CH(1).Bottom));
