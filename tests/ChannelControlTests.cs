@@ -34,6 +34,11 @@ namespace Tests
             return Remote.FetchTraceData(iTrace, 401, 1).Select(v => (double)v).ToArray();
         }
 
+        private static float[] Areas(ChannelForm iCH)
+        {
+            return Ui.Run(() => iCH.Chart.ChartAreas.SelectMany(a => new[] { a.Position.X, a.Position.Y, a.Position.Width, a.Position.Height }).ToArray());
+        }
+
         [Fact]
         public void ANewChannelLoadsTheAnalyzersDefaultsAndSweepsItsData()
         {
@@ -54,6 +59,7 @@ namespace Tests
         public void ASavedChannelComesBackAsItWasLeft()
         {
             string[] tLegends;
+            float[] tAreas;
             using (ChannelForm tCH = new ChannelForm())
             {
                 Assert.True(Ui.WaitFor(() => tCH.Channel.activeTrace != null && tCH.Channel.iCHConfig.IsReady));
@@ -70,6 +76,7 @@ namespace Tests
                 });
                 Assert.Equal("Tr3", Ui.Run(() => tCH.Channel.activeTrace.traceSeries.Name));
                 tLegends = Ui.Run(() => tCH.Chart.Series.Where(s => s.Name.StartsWith("Tr")).Select(s => s.LegendText).ToArray());
+                tAreas = Areas(tCH);
                 Ui.Run(() => tCH.Channel.SerializeChannel());
             }
             using (ChannelForm tCH = new ChannelForm())
@@ -77,6 +84,8 @@ namespace Tests
                 Assert.True(Ui.WaitFor(() => tCH.Channel.iCHConfig.IsReady));
                 Assert.Equal(tLegends, Ui.Run(() => tCH.Chart.Series.Where(s => s.Name.StartsWith("Tr")).Select(s => s.LegendText).ToArray()));
                 Assert.Equal("Tr3", Ui.Run(() => tCH.Channel.activeTrace.traceSeries.Name));
+                // The areas come back drawn as they were: one full-size area stays one.
+                Assert.Equal(tAreas, Areas(tCH));
                 Assert.Equal(2e9, tCH.Channel.iCHConfig.StartFreq);
                 Assert.Equal(2e9, Remote.GetStartFreq(1));
                 Assert.True(Ui.WaitFor(() => tCH.Values("Tr2").All(v => v != 3) && tCH.Values("Tr2").Any(v => Math.Abs(v) > 90)));

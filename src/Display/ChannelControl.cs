@@ -524,24 +524,9 @@ namespace VectorStarExpand.Display
             // The trace count is read from the instrument before layout, because AllocateTraces
             // creates that many traces.
             iCHConfig.TraceCount = Remote.GetMeasuementCount(iCHConfig.ChannelIndex);
-            // Layout runs with the previous LayoutType; the switch below then stores the layout
-            // matching the trace count. Four or more traces map to Display4.
+            // Layout runs with the LayoutType the channel holds, and that stays the stored layout,
+            // so that a restart draws the areas as they are drawn here.
             AllocateTraces(iCHConfig.LayoutType, true);
-            switch (iCHConfig.TraceCount)
-            {
-                case 1:
-                    iCHConfig.LayoutType = LayoutType.Display1;
-                    break;
-                case 2:
-                    iCHConfig.LayoutType = LayoutType.Display2;
-                    break;
-                case 3:
-                    iCHConfig.LayoutType = LayoutType.Display3;
-                    break;
-                default:
-                    iCHConfig.LayoutType = LayoutType.Display4;
-                    break;
-            }
             string measurement = "";
             string format = "";
             iCHConfig.MeasurementList.Clear();
@@ -1005,11 +990,15 @@ namespace VectorStarExpand.Display
                 tChartArea.Position.Y = tChartArea.Position.Y + ltChartCount * 2 + 2;
                 tChartCount++;
             }
-            activeChartArea = chart1.ChartAreas[0];
-            activeTrace = iTraceList[0];
-            ActiveMarker = Get_targetMarker(activeTrace.markerSeries.Points[0]);
-            activeTrace.titleLegend.CellColumns[1].BackColor = activeTrace.titleLegend.ForeColor;
-            activeTrace.titleLegend.CellColumns[1].ForeColor = System.Drawing.SystemColors.ControlText;
+            // A re-layout without renewal keeps the active area, trace and marker.
+            if (IsRenewval)
+            {
+                activeChartArea = chart1.ChartAreas[0];
+                activeTrace = iTraceList[0];
+                ActiveMarker = Get_targetMarker(activeTrace.markerSeries.Points[0]);
+                activeTrace.titleLegend.CellColumns[1].BackColor = activeTrace.titleLegend.ForeColor;
+                activeTrace.titleLegend.CellColumns[1].ForeColor = System.Drawing.SystemColors.ControlText;
+            }
             foreach (Legend legend in chart1.Legends)
             {
                 tLegend = legend;
