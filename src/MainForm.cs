@@ -520,8 +520,9 @@ namespace VectorStarExpand
                 case UnitType.UnitType_None:
                     inputToolStrip1.SetUnitType = UnitType.Decimal;
                     break;
-                default:
-                    inputToolStrip1.SetUnitType = tItem.UnitType;
+                case UnitType.UnitType_Normal:
+                    // A plain number, signed and with decimals, as the bar takes dBm.
+                    inputToolStrip1.SetUnitType = UnitType.dbM;
                     inputToolStrip1.Unit = "";
                     break;
             }

@@ -99,6 +99,35 @@ namespace Tests
         }
 
         [Fact]
+        public void TargetValueTakesANegativeNumberTypedKeyByKeyAndTheSearchesLandOnIt()
+        {
+            iApp.Hold();
+            Ui.Press(iApp.Menu.MarkerSearch_Target_Value);
+            Ui.Run(() =>
+            {
+                TextBox tText = (TextBox)iApp.InputBar.Controls["textBox1"];
+                foreach (char tKey in "-3")
+                {
+                    KeyPressEventArgs tPress = new KeyPressEventArgs(tKey);
+                    Ui.Call(tText, "OnKeyPress", tPress);
+                    if (!tPress.Handled) tText.SelectedText = tKey.ToString();
+                }
+                Ui.Call(tText, "OnKeyDown", new KeyEventArgs(Keys.Return));
+            });
+            Assert.Equal(-3, iApp.CH(1).iCHConfig.TargetSearchValue);
+
+            // From a marker in S11's dip, each side's search lands on a point that reads -3 dB.
+            iApp.Input(iApp.Menu.Marker_Marker1, "3.5 GHz");
+            Ui.Press(iApp.Menu.MarkerSearch_Target_Left);
+            Assert.True(Marker("Tr1", 1).XValue < 3.5e9);
+            Assert.Equal(-3, Math.Round(Marker("Tr1", 1).YValues[0]));
+            iApp.Input(iApp.Menu.Marker_Marker1, "3.5 GHz");
+            Ui.Press(iApp.Menu.MarkerSearch_Target_Right);
+            Assert.True(Marker("Tr1", 1).XValue > 3.5e9);
+            Assert.Equal(-3, Math.Round(Marker("Tr1", 1).YValues[0]));
+        }
+
+        [Fact]
         public void MarkerToCenterMovesTheAnalyzersCentre()
         {
             iApp.Input(iApp.Menu.Marker_Marker1, "3 GHz");

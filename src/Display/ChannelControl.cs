@@ -1760,11 +1760,12 @@ namespace VectorStarExpand.Display
                                 break;
                             case MarkerSearchType.Target:
                                 ClearMarkerLabel(ActiveMarker.Series);
-                                // Here the target is compared with the point rounded to 3
-                                // decimals, while the target itself is not rounded. Only points
+                                // A point matches when it rounds to the target at the target's
+                                // own decimals, as MarkerSearchBoth marks them. Only points
                                 // before the marker's index qualify, and FindIndex returns the
                                 // first one from the left.
-                                ruthFinder = new Predicate<DataPoint>(p => (Math.Round(p.YValues[0], 3) == targetValue && ActiveMarker.Series.Points.IndexOf(p) < pointIndex));
+                                int rangeIndex = targetValue.ToString().Split(new char[] { '.' }).Length <= 1 ? 0 : targetValue.ToString().Split(new char[] { '.' })[1].Length;
+                                ruthFinder = new Predicate<DataPoint>(p => (Math.Round(p.YValues[0], rangeIndex) == Math.Round(targetValue, rangeIndex) && ActiveMarker.Series.Points.IndexOf(p) < pointIndex));
                                 pointIndex = (ActiveMarker.Series.Points.ToList<DataPoint>()).FindIndex(ruthFinder);
                                 if (pointIndex >= 0)
                                 {
@@ -1848,7 +1849,8 @@ namespace VectorStarExpand.Display
                                 ClearMarkerLabel(ActiveMarker.Series);
                                 // Only points after the marker's index qualify. The first match to
                                 // the right of the marker wins.
-                                ruthFinder = new Predicate<DataPoint>(p => (Math.Round(p.YValues[0], 3) == targetValue && ActiveMarker.Series.Points.IndexOf(p) > pointIndex));
+                                int rangeIndex = targetValue.ToString().Split(new char[] { '.' }).Length <= 1 ? 0 : targetValue.ToString().Split(new char[] { '.' })[1].Length;
+                                ruthFinder = new Predicate<DataPoint>(p => (Math.Round(p.YValues[0], rangeIndex) == Math.Round(targetValue, rangeIndex) && ActiveMarker.Series.Points.IndexOf(p) > pointIndex));
                                 pointIndex = (ActiveMarker.Series.Points.ToList<DataPoint>()).FindIndex(ruthFinder);
                                 if (pointIndex >= 0)
                                 {
