@@ -10,6 +10,8 @@ namespace BaseMenu
             {
                 components.Dispose();
             }
+            if (disposing)
+                DisposePages(_HomeMenuItems);
             base.Dispose(disposing);
         }
 

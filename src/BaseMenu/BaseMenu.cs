@@ -94,6 +94,23 @@ namespace BaseMenu
             }
         }
 
+        /// <summary>
+        /// Disposes the items of a page and of the pages that they open. The pages that are not
+        /// shown belong to no control, so nothing else disposes them before they are finalized.
+        /// </summary>
+        private static void DisposePages(ToolStripItem[] iItems)
+        {
+            if (iItems == null) return;
+            foreach (ToolStripItem tItem in iItems)
+            {
+                if (tItem.IsDisposed) continue;
+                tItem.Dispose();
+                ToolStripControlHost tHost = tItem as ToolStripControlHost;
+                if (tHost != null && tHost.Control is m_ToolStripButtonTextBox)
+                    DisposePages(((m_ToolStripButtonTextBox)tHost.Control).MenuItems);
+            }
+        }
+
         private void ToolStripButton_back_Click(object sender, EventArgs e)
         {
             MenuBack_TB();
