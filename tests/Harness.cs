@@ -41,20 +41,38 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// A failure to open the display ends the thread; it is thrown here, so that the tests
+        /// fail at once instead of waiting for a thread that is gone.
+        /// </summary>
         private static void Start()
         {
             ManualResetEvent tReady = new ManualResetEvent(false);
+            Exception tError = null;
             Thread tThread = new Thread(() =>
             {
-                iHost = new Form();
-                IntPtr tHandle = iHost.Handle;
+                try
+                {
+                    iHost = new Form();
+                    IntPtr tHandle = iHost.Handle;
+                }
+                catch (Exception tE)
+                {
+                    tError = tE;
+                }
                 tReady.Set();
-                Application.Run();
+                if (tError == null)
+                    Application.Run();
             });
             tThread.IsBackground = true;
             tThread.SetApartmentState(ApartmentState.STA);
             tThread.Start();
             tReady.WaitOne();
+            if (tError != null)
+            {
+                iHost = null;
+                throw new InvalidOperationException("The user-interface thread did not start", tError);
+            }
         }
 
         public static T Run<T>(Func<T> iFunc)
