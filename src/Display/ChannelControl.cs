@@ -1305,9 +1305,7 @@ namespace VectorStarExpand.Display
                             if (activeTrace.traceSeries != null)
                             {
                                 ClearMarkerLabel(activeTrace.traceSeries);
-                                //to deal with xxx.xxx
-                                int rangeIndex = iCHConfig.TargetSearchValue.ToString().Split(new char[] { '.' }).Length <= 1 ? 0 : iCHConfig.TargetSearchValue.ToString().Split(new char[] { '.' })[1].Length;
-                                ruthFinder = new Predicate<DataPoint>(p => (Math.Round(p.YValues[0], rangeIndex) == Math.Round(iCHConfig.TargetSearchValue, rangeIndex)));
+                                ruthFinder = OnTarget(iCHConfig.TargetSearchValue);
                                 List<DataPoint> theDataPointList = activeTrace.traceSeries.Points.ToList<DataPoint>().FindAll(ruthFinder);
                                 foreach (DataPoint tPoint in theDataPointList)
                                 {
@@ -1676,9 +1674,7 @@ namespace VectorStarExpand.Display
                     if (activeTrace.traceSeries != null)
                     {
                         ClearMarkerLabel(activeTrace.traceSeries);
-                        //to deal with xxx.xxx
-                        int rangeIndex = targetValue.ToString().Split(new char[] { '.' }).Length <= 1 ? 0 : targetValue.ToString().Split(new char[] { '.' })[1].Length;
-                        ruthFinder = new Predicate<DataPoint>(p => (Math.Round(p.YValues[0], rangeIndex) == Math.Round(targetValue, rangeIndex)));
+                        ruthFinder = OnTarget(targetValue);
                         List<DataPoint> theDataPointList = activeTrace.traceSeries.Points.ToList<DataPoint>().FindAll(ruthFinder);
                         foreach (DataPoint tPoint in theDataPointList)
                         {
@@ -1696,6 +1692,15 @@ namespace VectorStarExpand.Display
             finally
             {
             }
+        }
+        /// <summary>
+        /// Matches a point whose value rounds to the target at the target's own decimals (to deal
+        /// with xxx.xxx): a target of -3 takes -3.4, one of -3.25 takes -3.254.
+        /// </summary>
+        private static Predicate<DataPoint> OnTarget(double targetValue)
+        {
+            int rangeIndex = targetValue.ToString().Split(new char[] { '.' }).Length <= 1 ? 0 : targetValue.ToString().Split(new char[] { '.' })[1].Length;
+            return new Predicate<DataPoint>(p => (Math.Round(p.YValues[0], rangeIndex) == Math.Round(targetValue, rangeIndex)));
         }
         public void MarkerSearchLeft(double targetValue = 0)
         {
@@ -1764,8 +1769,8 @@ namespace VectorStarExpand.Display
                                 // own decimals, as MarkerSearchBoth marks them. Only points
                                 // before the marker's index qualify, and FindIndex returns the
                                 // first one from the left.
-                                int rangeIndex = targetValue.ToString().Split(new char[] { '.' }).Length <= 1 ? 0 : targetValue.ToString().Split(new char[] { '.' })[1].Length;
-                                ruthFinder = new Predicate<DataPoint>(p => (Math.Round(p.YValues[0], rangeIndex) == Math.Round(targetValue, rangeIndex) && ActiveMarker.Series.Points.IndexOf(p) < pointIndex));
+                                Predicate<DataPoint> tOnTarget = OnTarget(targetValue);
+                                ruthFinder = new Predicate<DataPoint>(p => (tOnTarget(p) && ActiveMarker.Series.Points.IndexOf(p) < pointIndex));
                                 pointIndex = (ActiveMarker.Series.Points.ToList<DataPoint>()).FindIndex(ruthFinder);
                                 if (pointIndex >= 0)
                                 {
@@ -1849,8 +1854,8 @@ namespace VectorStarExpand.Display
                                 ClearMarkerLabel(ActiveMarker.Series);
                                 // Only points after the marker's index qualify. The first match to
                                 // the right of the marker wins.
-                                int rangeIndex = targetValue.ToString().Split(new char[] { '.' }).Length <= 1 ? 0 : targetValue.ToString().Split(new char[] { '.' })[1].Length;
-                                ruthFinder = new Predicate<DataPoint>(p => (Math.Round(p.YValues[0], rangeIndex) == Math.Round(targetValue, rangeIndex) && ActiveMarker.Series.Points.IndexOf(p) > pointIndex));
+                                Predicate<DataPoint> tOnTarget = OnTarget(targetValue);
+                                ruthFinder = new Predicate<DataPoint>(p => (tOnTarget(p) && ActiveMarker.Series.Points.IndexOf(p) > pointIndex));
                                 pointIndex = (ActiveMarker.Series.Points.ToList<DataPoint>()).FindIndex(ruthFinder);
                                 if (pointIndex >= 0)
                                 {
