@@ -41,6 +41,10 @@ namespace Tests
                         TextOf(tStrip).Text = "2.5 GHz";
                         Ui.Call(TextOf(tStrip), "OnKeyDown", new KeyEventArgs(Keys.Return));
                         Assert.Equal(new[] { "2.5 GHz" }, tSubmitted);
+                        // A unit left without its number keeps the value.
+                        TextOf(tStrip).Text = " GHz";
+                        Ui.Call(TextOf(tStrip), "OnKeyDown", new KeyEventArgs(Keys.Return));
+                        Assert.Equal("2.5 GHz", TextOf(tStrip).Text);
 
                         // A unit pick keeps the number and redraws it under the new unit, as a
                         // unit key ends an entry.
@@ -81,6 +85,8 @@ namespace Tests
                 {
                     using (Form tForm = new Form())
                     {
+                        InputToolStrip tOther = NewStrip(tForm, UnitType.Decimal);
+                        tOther.Value = 20;
                         tStrip = NewStrip(tForm, UnitType.Decimal);
                         tStrip.Value = 10;
                         // Fine up adds 1; coarse down takes 80 % and rounds up.
@@ -88,6 +94,8 @@ namespace Tests
                         ((Button)tStrip.Controls["adjustButton_Large"].Controls["button_Down"]).PerformClick();
                         Assert.Equal(new double[] { 11, 9 }, tSubmitted);
                         Assert.Equal("9", TextOf(tStrip).Text);
+                        // Another strip's value stays.
+                        Assert.Equal("20", TextOf(tOther).Text);
                     }
                 });
             }
@@ -98,7 +106,7 @@ namespace Tests
         }
 
         [Fact]
-        public void KeyFilterRefusesASecondDecimalPoint()
+        public void KeyFilterRefusesASecondDecimalPointAndBackspaceCutsTheUnitAlone()
         {
             Ui.Run(() =>
             {
@@ -113,6 +121,13 @@ namespace Tests
                     KeyPressEventArgs tDigit = new KeyPressEventArgs('7');
                     Ui.Call(TextOf(tStrip), "OnKeyPress", tDigit);
                     Assert.False(tDigit.Handled);
+                    // Backspace after the unit cuts the text to its number and deletes no digit.
+                    TextOf(tStrip).Text = "10 MHz";
+                    TextOf(tStrip).SelectionStart = 6;
+                    KeyPressEventArgs tBack = new KeyPressEventArgs('\b');
+                    Ui.Call(TextOf(tStrip), "OnKeyPress", tBack);
+                    Assert.True(tBack.Handled);
+                    Assert.Equal("10", TextOf(tStrip).Text);
                 }
             });
         }

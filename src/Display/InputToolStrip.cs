@@ -31,8 +31,8 @@ namespace VectorStarExpand.Display
             label_Title.BackColor = System.Drawing.Color.FromArgb(48, 48, 98);
 
             // AdjustButton.Increase/Reduce and UnitCell.UnitChanged are static events, so this
-            // strip's handlers run for presses on any AdjustButton or UnitCell, not only its own
-            // children.
+            // strip's handlers are raised for presses on any AdjustButton or UnitCell; each acts
+            // only for its own children.
             AdjustButton.Increase += new AdjustButton.Increase_EventHandler(AdjustButton_Increase);
             AdjustButton.Reduce += new AdjustButton.Reduce_EventHandler(AdjustButton_Reduce);
             UnitCell.UnitChanged += new UnitCell.UnitChanged_EventHandler(UnitCell_UnitChanged);
@@ -62,6 +62,7 @@ namespace VectorStarExpand.Display
         /// </summary>
         void UnitCell_UnitChanged(object sender, EventArgs e)
         {
+            if (!Contains((Control)sender)) return;
             GetValue();
             Unit = unitCell1.Unit;
             SetValue();
@@ -75,6 +76,7 @@ namespace VectorStarExpand.Display
         {
             // Each read of Value re-parses the text box, so the step starts from what is typed,
             // not from the last stored value.
+            if (!Contains((Control)sender)) return;
             activeAdjustButton = (AdjustButton)sender;
 
             if (activeAdjustButton.Name.Contains("Small"))
@@ -165,6 +167,7 @@ namespace VectorStarExpand.Display
 
         void AdjustButton_Increase(object sender, EventArgs e)
         {
+            if (!Contains((Control)sender)) return;
             activeAdjustButton = (AdjustButton)sender;
 
             if (activeAdjustButton.Name.Contains("Small"))
@@ -363,7 +366,8 @@ namespace VectorStarExpand.Display
                 }
             }
             // Backspace just after a non-digit character, such as inside the unit suffix, cuts the
-            // text down to the part before the first space, e.g. "10 MHz" becomes "10".
+            // text down to the part before the first space, e.g. "10 MHz" becomes "10", and is not
+            // passed on to delete a digit too.
             if (e.KeyChar == 8)
             {
                 if (textBox1.SelectionStart > 0)
@@ -373,6 +377,7 @@ namespace VectorStarExpand.Display
                         textBox1.Text = textBox1.Text.Split(' ')[0];
                         textBox1.SelectionStart = textBox1.Text.Length;
                         textBox1.SelectionLength = 0;
+                        e.Handled = true;
                         return;
                     }
                 }
@@ -460,8 +465,10 @@ namespace VectorStarExpand.Display
 
         public void GetValue()
         {
-            // Empty text leaves the previous _Value and Unit unchanged.
-            if (String.IsNullOrEmpty(textBox1.Text))
+            // Empty text, or text whose number does not parse (such as a unit alone), leaves the
+            // previous _Value and Unit unchanged.
+            double tNumber;
+            if (String.IsNullOrEmpty(textBox1.Text) || !Double.TryParse(SetUnitType == UnitType.Decimal ? textBox1.Text : textBox1.Text.Split(' ')[0], out tNumber))
                 return;
 
             switch (SetUnitType)
