@@ -70,6 +70,7 @@ namespace VectorStarExpand.Display
         private System.Drawing.Color _borderColor = System.Drawing.Color.Gray;
         private int _borderWidth = 5;
         private Mutex iMutex = new Mutex();
+        private object sweepGate = new object();
         private int gap = 2;
         private List<System.Drawing.Color> list_Color = new List<System.Drawing.Color>() { System.Drawing.Color.Red, System.Drawing.Color.Yellow, System.Drawing.Color.Blue, System.Drawing.Color.Green, System.Drawing.Color.WhiteSmoke, System.Drawing.Color.LightGray, System.Drawing.Color.Orange, System.Drawing.Color.LightGoldenrodYellow, System.Drawing.Color.LightSkyBlue, System.Drawing.Color.Pink, System.Drawing.Color.LightSeaGreen, System.Drawing.Color.DeepSkyBlue, System.Drawing.Color.Tomato, System.Drawing.Color.YellowGreen, System.Drawing.Color.LightPink, System.Drawing.Color.MediumSeaGreen };
         private List<ChartArea> ChartArea_List = new List<ChartArea>();
@@ -1152,15 +1153,19 @@ namespace VectorStarExpand.Display
         {
             // Waits up to 3 s for a previous worker to leave its sweep loop. If one is still
             // running, this worker returns, so only one fetch loop writes the series at a time.
-            if (!SpinWait.SpinUntil(() => ! IsOnSweeping, 3000))
-                return;
+            // The wait and the setting of the flag are one step under sweepGate, so two workers
+            // cannot both pass. The flag is cleared in the finally block on every exit path,
+            // including the early returns on IsSuspendSweep.
+            lock (sweepGate)
+            {
+                if (!SpinWait.SpinUntil(() => ! IsOnSweeping, 3000))
+                    return;
+                IsOnSweeping = true;
+            }
 
             int prg = 0;
             int j = 1;
             int markerIndex = -1;
-            // The flag is set before fetching and is cleared in the finally block on every exit
-            // path, including the early returns on IsSuspendSweep.
-            IsOnSweeping = true;
             try
             {
                 do
@@ -1186,48 +1191,53 @@ namespace VectorStarExpand.Display
                             throw new Exception(tE.Message.ToString());
                         }
 
-                        for (int i = 0; i < iCHConfig.SweepPoints; i++)
+                        // The points are written on the user-interface thread, which also draws and
+                        // reads them; an exception there reaches the catch below.
+                        Invoke((MethodInvoker)delegate
                         {
-                            
-                            prg = 0;
-                            try
+                            for (int i = 0; i < iCHConfig.SweepPoints; i++)
                             {
-                                foreach (Series tSeries in chart1.Series)
+                            
+                                prg = 0;
+                                try
                                 {
-                                    if (iCHConfig.IsSuspendSweep) return;
-                                    if (tSeries.Name.Contains("Tr"))
+                                    foreach (Series tSeries in chart1.Series)
                                     {
-                                        // After the sweep-point count changes, the series may be
-                                        // shorter than the fetched data, so the extra indexes are
-                                        // skipped instead of added.
-                                        if (i > tSeries.Points.Count - 1)
+                                        if (iCHConfig.IsSuspendSweep) return;
+                                        if (tSeries.Name.Contains("Tr"))
                                         {
-                                            //scan points changed
-                                            continue;
-                                        }
-                                        // A trace finds its data through the position of its
-                                        // LegendText in MeasurementList. Two traces showing the
-                                        // same measurement and format share one data buffer.
-                                        markerIndex = iCHConfig.MeasurementList.IndexOf(tSeries.LegendText);
-                                        if (TraceDatas[markerIndex] == null)
-                                        {
-                                            //marker removed
-                                            continue;
-                                        }
+                                            // After the sweep-point count changes, the series may be
+                                            // shorter than the fetched data, so the extra indexes are
+                                            // skipped instead of added.
+                                            if (i > tSeries.Points.Count - 1)
+                                            {
+                                                //scan points changed
+                                                continue;
+                                            }
+                                            // A trace finds its data through the position of its
+                                            // LegendText in MeasurementList. Two traces showing the
+                                            // same measurement and format share one data buffer.
+                                            markerIndex = iCHConfig.MeasurementList.IndexOf(tSeries.LegendText);
+                                            if (TraceDatas[markerIndex] == null)
+                                            {
+                                                //marker removed
+                                                continue;
+                                            }
         
-                                        tSeries.Points[i].SetValueY(TraceDatas[markerIndex][i]);
+                                            tSeries.Points[i].SetValueY(TraceDatas[markerIndex][i]);
                                         
-                                        prg++;
+                                            prg++;
 
+                                        }
                                     }
                                 }
-                            }
-                            catch (Exception tE)
-                            {
-                                throw new Exception(tE.Message.ToString());
-                            }
+                                catch (Exception tE)
+                                {
+                                    throw new Exception(tE.Message.ToString());
+                                }
 
-                        }
+                            }
+                        });
                     }
                     catch (Exception tE)
                     {
@@ -1246,8 +1256,11 @@ namespace VectorStarExpand.Display
             finally
             {
                 IsOnSweeping = false;
-                timer_Analysis.Enabled = false;
-                timer_UpdaeGUI.Enabled = false;
+                BeginInvoke((MethodInvoker)delegate
+                {
+                    timer_Analysis.Enabled = false;
+                    timer_UpdaeGUI.Enabled = false;
+                });
             }
         }
         public void UpdateMarkerValueWhenTrackingOn()
