@@ -152,6 +152,20 @@ namespace Tests
         }
 
         [Fact]
+        public void TheActiveReferenceMarkerStaysActiveWhenItsTraceIsPickedAgain()
+        {
+            iApp.Hold();
+            Ui.Run(() =>
+            {
+                iApp.CH(1).SetMarkerState(iApp.Chart(1).Series["Tr1"], iApp.CH(1)._MarkerCount, true);
+                iApp.CH(1).MarkerToTarget(4e9);
+            });
+            iApp.ClickTitle(1, "Tr2");
+            iApp.ClickTitle(1, "Tr1");
+            Assert.Same(Marker("Tr1", 12), Ui.Run(() => iApp.CH(1).ActiveMarker.DataPoint));
+        }
+
+        [Fact]
         public void ATrackingMaxMarkerFollowsTheDataAsItChanges()
         {
             iApp.Input(iApp.Menu.Marker_Marker1, "2 GHz");

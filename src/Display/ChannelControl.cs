@@ -626,7 +626,7 @@ namespace VectorStarExpand.Display
                                 }
                             }
                             // The active marker's legend row is marked by ">" in its first cell.
-                            // The "△" reference row maps to marker number _MarkerCount − 1 here.
+                            // The "△" reference row maps to the reference slot, _MarkerCount.
                             foreach (LegendItem lgItem in chart1.Legends[tLegend.Name.Replace("Tr", "ML")].CustomItems)
                             {
                                 if (!lgItem.Enabled) continue;
@@ -634,7 +634,7 @@ namespace VectorStarExpand.Display
                                 {
                                     int markerNum = -1;
                                     if (lgItem.Cells[1].Text == "△")
-                                        markerNum = _MarkerCount - 1;
+                                        markerNum = _MarkerCount;
                                     else
                                         markerNum = Convert.ToInt16(lgItem.Cells[1].Text.Replace("M", ""));
                                     ActiveMarker = Get_targetMarker(activeTrace.markerSeries.Points[markerNum - 1]);
@@ -1409,7 +1409,7 @@ namespace VectorStarExpand.Display
                                 {
                                     int markerNum = -1;
                                     if (lgItem.Cells[1].Text == "△")
-                                        markerNum = _MarkerCount - 1;
+                                        markerNum = _MarkerCount;
                                     else
                                         markerNum = Convert.ToInt16(lgItem.Cells[1].Text.Replace("M", ""));
                                     ActiveMarker = Get_targetMarker(activeTrace.markerSeries.Points[markerNum - 1]);
@@ -1474,7 +1474,7 @@ namespace VectorStarExpand.Display
                                 {
                                     int markerNum = -1;
                                     if (lgItem.Cells[1].Text == "△")
-                                        markerNum = _MarkerCount - 1;
+                                        markerNum = _MarkerCount;
                                     else
                                         markerNum = Convert.ToInt16(lgItem.Cells[1].Text.Replace("M", ""));
                                     ActiveMarker = Get_targetMarker(activeTrace.markerSeries.Points[markerNum - 1]);
