@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -89,6 +90,15 @@ namespace Tests
                 Assert.Equal(2e9, tCH.Channel.iCHConfig.StartFreq);
                 Assert.Equal(2e9, Remote.GetStartFreq(1));
                 Assert.True(Ui.WaitFor(() => tCH.Values("Tr2").All(v => v != 3) && tCH.Values("Tr2").Any(v => Math.Abs(v) > 90)));
+            }
+            // A malformed settings file keeps the default settings; the chart still comes back.
+            File.WriteAllText(Application.StartupPath + @"\CH1_Config", "<CHConfig><Start");
+            using (ChannelForm tCH = new ChannelForm())
+            {
+                Assert.True(Ui.WaitFor(() => tCH.Channel.iCHConfig.IsReady));
+                Assert.Equal(tLegends, Ui.Run(() => tCH.Chart.Series.Where(s => s.Name.StartsWith("Tr")).Select(s => s.LegendText).ToArray()));
+                Assert.Equal(1e9, Remote.GetStartFreq(1));
+                Assert.True(Ui.WaitFor(() => tCH.Channel.IsOnSweeping));
             }
         }
 

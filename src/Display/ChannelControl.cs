@@ -680,6 +680,12 @@ namespace VectorStarExpand.Display
                 // object. Anything set on the old object earlier, such as TraceCount and
                 // SweepPoints from DeserializeChannel, is overwritten.
                 LoadConfigFromXML();
+                // Without readable settings the list is empty; the saved traces still name their
+                // measurements, once each, as a renewing layout lists them.
+                if (iCHConfig.MeasurementList.Count == 0)
+                    foreach (Trace tListed in iTraceList)
+                        if (!iCHConfig.MeasurementList.Contains(tListed.traceSeries.LegendText))
+                            iCHConfig.MeasurementList.Add(tListed.traceSeries.LegendText);
                 UpdateChannelInfor();
                 iCHConfig.IsReady = true;
                 // The restored settings are pushed to the instrument, then the areas are re-laid
@@ -2321,11 +2327,11 @@ namespace VectorStarExpand.Display
                 if (!File.Exists(Application.StartupPath + @"\" + ChannelName + "_Config"))
                     return;
                 XmlSerializer tXmlReader = new XmlSerializer(iCHConfig.GetType());
-                // Only XML errors are caught. A missing or unreadable file keeps the current
-                // config.
+                // Only XML errors are caught, which the serializer reports as
+                // InvalidOperationException. A missing or malformed file keeps the current config.
                 iCHConfig = (CHConfig)tXmlReader.Deserialize(new StringReader(File.ReadAllText(Application.StartupPath + @"\" + ChannelName + "_Config")));
             }
-            catch (XmlException)
+            catch (InvalidOperationException)
             {
             }
         }
@@ -2361,9 +2367,9 @@ namespace VectorStarExpand.Display
                 if (chart1.Series.Count > 0)
                 {
                     // The sweep point count is taken from the first series. TraceCount counts
-                    // every series in the chart, the Mr series included.
+                    // the Tr series, not their Mr series.
                     iCHConfig.SweepPoints = chart1.Series[0].Points.Count;
-                    iCHConfig.TraceCount = chart1.Series.Count;
+                    iCHConfig.TraceCount = chart1.Series.Count(tSeries => tSeries.Name.Contains("Tr"));
                 }
             }
             catch (XmlException)
