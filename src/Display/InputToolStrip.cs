@@ -466,7 +466,8 @@ namespace VectorStarExpand.Display
         public void GetValue()
         {
             // Empty text, or text whose number does not parse (such as a unit alone), leaves the
-            // previous _Value and Unit unchanged.
+            // previous _Value and Unit unchanged. The number is the whole text for Decimal, else
+            // the part before the first space.
             double tNumber;
             if (String.IsNullOrEmpty(textBox1.Text) || !Double.TryParse(SetUnitType == UnitType.Decimal ? textBox1.Text : textBox1.Text.Split(' ')[0], out tNumber))
                 return;
@@ -474,26 +475,26 @@ namespace VectorStarExpand.Display
             switch (SetUnitType)
             {
                 case UnitType.Decimal:
-                    _Value = Convert.ToDouble(textBox1.Text);
+                    _Value = tNumber;
                     break;
                 case UnitType.Freq:
                     // Text is expected as "<number> <unit>", e.g. "10 MHz" gives 10 and Unit
                     // "MHz"; with no space Unit becomes "".
-                    _Value = Convert.ToDouble(textBox1.Text.Split(' ')[0]);
+                    _Value = tNumber;
                     if (textBox1.Text.Split(' ').Length > 1)
                         Unit = textBox1.Text.Split(' ')[1];
                     else
                         Unit = "";
                     break;
                 case UnitType.dbM:
-                    _Value = Convert.ToDouble(textBox1.Text.Split(' ')[0]);
+                    _Value = tNumber;
                     if (textBox1.Text.Split(' ').Length > 1)
                         Unit = textBox1.Text.Split(' ')[1];
                     else
                         Unit = "";
                     break;
                 default:
-                    _Value = Convert.ToDouble(textBox1.Text.Split(' ')[0]);
+                    _Value = tNumber;
                     if (textBox1.Text.Split(' ').Length > 1)
                         Unit = textBox1.Text.Split(' ')[1];
                     else
