@@ -35,6 +35,11 @@ namespace Tests
             return Remote.FetchTraceData(iTrace, 401, 1).Select(v => (double)v).ToArray();
         }
 
+        private static string[] Legends(ChannelForm iCH)
+        {
+            return Ui.Run(() => iCH.Chart.Series.Where(s => s.Name.StartsWith("Tr")).Select(s => s.LegendText).ToArray());
+        }
+
         private static float[] Areas(ChannelForm iCH)
         {
             return Ui.Run(() => iCH.Chart.ChartAreas.SelectMany(a => new[] { a.Position.X, a.Position.Y, a.Position.Width, a.Position.Height }).ToArray());
@@ -76,14 +81,14 @@ namespace Tests
                     Ui.Call(tChart, "OnMouseUp", tPress);
                 });
                 Assert.Equal("Tr3", Ui.Run(() => tCH.Channel.activeTrace.traceSeries.Name));
-                tLegends = Ui.Run(() => tCH.Chart.Series.Where(s => s.Name.StartsWith("Tr")).Select(s => s.LegendText).ToArray());
+                tLegends = Legends(tCH);
                 tAreas = Areas(tCH);
                 Ui.Run(() => tCH.Channel.SerializeChannel());
             }
             using (ChannelForm tCH = new ChannelForm())
             {
                 Assert.True(Ui.WaitFor(() => tCH.Channel.iCHConfig.IsReady));
-                Assert.Equal(tLegends, Ui.Run(() => tCH.Chart.Series.Where(s => s.Name.StartsWith("Tr")).Select(s => s.LegendText).ToArray()));
+                Assert.Equal(tLegends, Legends(tCH));
                 Assert.Equal("Tr3", Ui.Run(() => tCH.Channel.activeTrace.traceSeries.Name));
                 // The areas come back drawn as they were: one full-size area stays one.
                 Assert.Equal(tAreas, Areas(tCH));
@@ -96,7 +101,7 @@ namespace Tests
             using (ChannelForm tCH = new ChannelForm())
             {
                 Assert.True(Ui.WaitFor(() => tCH.Channel.iCHConfig.IsReady));
-                Assert.Equal(tLegends, Ui.Run(() => tCH.Chart.Series.Where(s => s.Name.StartsWith("Tr")).Select(s => s.LegendText).ToArray()));
+                Assert.Equal(tLegends, Legends(tCH));
                 Assert.Equal(1e9, Remote.GetStartFreq(1));
                 Assert.True(Ui.WaitFor(() => tCH.Channel.IsOnSweeping));
             }
