@@ -195,10 +195,10 @@ namespace VectorStarExpand
         {
             MainMenu m = mainMenu1;
             // Measurement and Format: the active trace's S-parameter and format
-            On(m.Respnose_S11, () => SetTraceTitle("S11", null));
-            On(m.Respnose_S12, () => SetTraceTitle("S12", null));
-            On(m.Respnose_S21, () => SetTraceTitle("S21", null));
-            On(m.Respnose_S22, () => SetTraceTitle("S22", null));
+            On(m.Response_S11, () => SetTraceTitle("S11", null));
+            On(m.Response_S12, () => SetTraceTitle("S12", null));
+            On(m.Response_S21, () => SetTraceTitle("S21", null));
+            On(m.Response_S22, () => SetTraceTitle("S22", null));
             On(m.Format_LogMag, () => SetTraceTitle(null, "LogM"));
             On(m.Format_Phase, () => SetTraceTitle(null, "Phase"));
             On(m.Format_GroupDelay, () => SetTraceTitle(null, "GroupDelay"));
@@ -231,7 +231,7 @@ namespace VectorStarExpand
             On(m.Trigger_HoldAllChannels, () => SetShownSweepMode(SweepMode.Hold));
             On(m.Trigger_ContinuousDispChannels, () => SetShownSweepMode(SweepMode.Continuous));
             // Marker
-            On(m.Marker_AllMarersOFF, () =>
+            On(m.Marker_AllMarkersOFF, () =>
             {
                 for (int i = 1; i <= ActiveChannel._MarkerCount; i++)
                     ActiveChannel.SetMarkerState(ActiveChannel.activeTrace.traceSeries, i, false);
@@ -335,8 +335,8 @@ namespace VectorStarExpand
             On(m.Analysis_RippleTest_EditLimit_Clear, () => EditBands(() => ActiveChannel.activeTrace.RippleTest.Bands.Clear()));
             On(m.Analysis_RippleTest_EditLimit_Export, () => ExportBands());
             On(m.Analysis_RippleTest_EditLimit_Import, () => ImportBands());
-            foreach (m_ToolStripButtonTextBox tCancle in new m_ToolStripButtonTextBox[] { m.Calibration_Calibrate_1PortCal_Cancle, m.Calibration_Calibrate_1PortCal_SelectPort_Cancle, m.Calibration_Calibrate_2PortCal_Cancle, m.Calibration_Calibrate_2PortCal_Reflection_Cancle, m.Calibration_Calibrate_2PortCal_Transmission_Cancle })
-                On(tCancle, () => mainMenu1.MenuBack_TB());
+            foreach (m_ToolStripButtonTextBox tCancel in new m_ToolStripButtonTextBox[] { m.Calibration_Calibrate_1PortCal_Cancel, m.Calibration_Calibrate_1PortCal_SelectPort_Cancel, m.Calibration_Calibrate_2PortCal_Cancel, m.Calibration_Calibrate_2PortCal_Reflection_Cancel, m.Calibration_Calibrate_2PortCal_Transmission_Cancel })
+                On(tCancel, () => mainMenu1.MenuBack_TB());
         }
 
         /// <summary>

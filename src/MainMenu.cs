@@ -61,11 +61,11 @@ namespace VectorStarExpand
         public m_ToolStripButtonTextBox m_MarkerFunction = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox m_Analysis = new m_ToolStripButtonTextBox();
         // Measurement
-        public m_ToolStripButtonTextBox Respnose_S11 = new m_ToolStripButtonTextBox();
-        public m_ToolStripButtonTextBox Respnose_S12 = new m_ToolStripButtonTextBox();
-        public m_ToolStripButtonTextBox Respnose_S21 = new m_ToolStripButtonTextBox();
-        public m_ToolStripButtonTextBox Respnose_S22 = new m_ToolStripButtonTextBox();
-        public m_ToolStripButtonTextBox Respnose_UserDefined = new m_ToolStripButtonTextBox();
+        public m_ToolStripButtonTextBox Response_S11 = new m_ToolStripButtonTextBox();
+        public m_ToolStripButtonTextBox Response_S12 = new m_ToolStripButtonTextBox();
+        public m_ToolStripButtonTextBox Response_S21 = new m_ToolStripButtonTextBox();
+        public m_ToolStripButtonTextBox Response_S22 = new m_ToolStripButtonTextBox();
+        public m_ToolStripButtonTextBox Response_UserDefined = new m_ToolStripButtonTextBox();
         // Format
         public m_ToolStripButtonTextBox Format_LogMag = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Format_Phase = new m_ToolStripButtonTextBox();
@@ -134,26 +134,26 @@ namespace VectorStarExpand
         public m_ToolStripButtonTextBox Calibration_Calibrate_1PortCal_Short = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_1PortCal_Load = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_1PortCal_Done = new m_ToolStripButtonTextBox();
-        public m_ToolStripButtonTextBox Calibration_Calibrate_1PortCal_Cancle = new m_ToolStripButtonTextBox();
+        public m_ToolStripButtonTextBox Calibration_Calibrate_1PortCal_Cancel = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_1PortCal_SelectPort_Port1 = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_1PortCal_SelectPort_Port2 = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_1PortCal_SelectPort_Port3 = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_1PortCal_SelectPort_Port4 = new m_ToolStripButtonTextBox();
-        public m_ToolStripButtonTextBox Calibration_Calibrate_1PortCal_SelectPort_Cancle = new m_ToolStripButtonTextBox();
+        public m_ToolStripButtonTextBox Calibration_Calibrate_1PortCal_SelectPort_Cancel = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Reflection = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Transmission = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Isolation = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Done = new m_ToolStripButtonTextBox();
-        public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Cancle = new m_ToolStripButtonTextBox();
+        public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Cancel = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Reflection_Port1_Open = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Reflection_Port1_Short = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Reflection_Port1_Load = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Reflection_Port2_Open = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Reflection_Port2_Short = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Reflection_Port2_Load = new m_ToolStripButtonTextBox();
-        public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Reflection_Cancle = new m_ToolStripButtonTextBox();
+        public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Reflection_Cancel = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Transmission_Port12 = new m_ToolStripButtonTextBox();
-        public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Transmission_Cancle = new m_ToolStripButtonTextBox();
+        public m_ToolStripButtonTextBox Calibration_Calibrate_2PortCal_Transmission_Cancel = new m_ToolStripButtonTextBox();
         // Stimulus
         public m_ToolStripButtonTextBox Stimulus_Start = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Stimulus_Stop = new m_ToolStripButtonTextBox();
@@ -178,7 +178,7 @@ namespace VectorStarExpand
         public m_ToolStripButtonTextBox Marker_Marker8 = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Marker_Marker9 = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Marker_MoreMarkers = new m_ToolStripButtonTextBox();
-        public m_ToolStripButtonTextBox Marker_AllMarersOFF = new m_ToolStripButtonTextBox();
+        public m_ToolStripButtonTextBox Marker_AllMarkersOFF = new m_ToolStripButtonTextBox();
         public m_ToolStripButtonTextBox Marker_RefMarker = new m_ToolStripButtonTextBox();
         // Marker Search
         public m_ToolStripButtonTextBox MarkerSearch_Max = new m_ToolStripButtonTextBox();
@@ -611,7 +611,7 @@ namespace VectorStarExpand
             Calibration_Calibrate_1PortCal_Load.Text = "Load";
             Calibration_Calibrate_1PortCal_Load.IsShowTextBox = true;
             Calibration_Calibrate_1PortCal_Done.Text = "Done";
-            Calibration_Calibrate_1PortCal_Cancle.Text = "Cancle";
+            Calibration_Calibrate_1PortCal_Cancel.Text = "Cancle";
 
             Calibration_Calibrate_1PortCal_Setup = new ToolStripItem[]{
                 new ToolStripControlHost(Calibration_Calibrate_1PortCal_SelectPort),
@@ -619,7 +619,7 @@ namespace VectorStarExpand
                 new ToolStripControlHost(Calibration_Calibrate_1PortCal_Short),
                 new ToolStripControlHost(Calibration_Calibrate_1PortCal_Load),
                 new ToolStripControlHost(Calibration_Calibrate_1PortCal_Done),
-                new ToolStripControlHost(Calibration_Calibrate_1PortCal_Cancle)
+                new ToolStripControlHost(Calibration_Calibrate_1PortCal_Cancel)
             };
 
             // The port labels are plain display text. Ports 1 to 4 are set up here, but only the
@@ -632,13 +632,13 @@ namespace VectorStarExpand
             Calibration_Calibrate_1PortCal_SelectPort_Port3.IsShowEllipse = true;
             Calibration_Calibrate_1PortCal_SelectPort_Port4.Text = "4*";
             Calibration_Calibrate_1PortCal_SelectPort_Port4.IsShowEllipse = true;
-            Calibration_Calibrate_1PortCal_SelectPort_Cancle.Text = "Cancle";
+            Calibration_Calibrate_1PortCal_SelectPort_Cancel.Text = "Cancle";
 
             
             Calibration_Calibrate_1PortCal_SelectPort_Setup = new ToolStripItem[]{
                 new ToolStripControlHost(Calibration_Calibrate_1PortCal_SelectPort_Port1),
                 new ToolStripControlHost(Calibration_Calibrate_1PortCal_SelectPort_Port2),
-                new ToolStripControlHost(Calibration_Calibrate_1PortCal_SelectPort_Cancle)
+                new ToolStripControlHost(Calibration_Calibrate_1PortCal_SelectPort_Cancel)
             }
             ;
 
@@ -652,14 +652,14 @@ namespace VectorStarExpand
             Calibration_Calibrate_2PortCal_Isolation.IsShowTriangle = true;
 
             Calibration_Calibrate_2PortCal_Done.Text = "Done";
-            Calibration_Calibrate_2PortCal_Cancle.Text = "Cancle";
+            Calibration_Calibrate_2PortCal_Cancel.Text = "Cancle";
 
             Calibration_Calibrate_2PortCal_Setup = new ToolStripItem[]{
                 new ToolStripControlHost(Calibration_Calibrate_2PortCal_Reflection),
                 new ToolStripControlHost(Calibration_Calibrate_2PortCal_Transmission),
                 new ToolStripControlHost(Calibration_Calibrate_2PortCal_Isolation),
                 new ToolStripControlHost(Calibration_Calibrate_2PortCal_Done),
-                new ToolStripControlHost(Calibration_Calibrate_2PortCal_Cancle)
+                new ToolStripControlHost(Calibration_Calibrate_2PortCal_Cancel)
 
             };
 
@@ -678,7 +678,7 @@ namespace VectorStarExpand
             Calibration_Calibrate_2PortCal_Reflection_Port2_Load.Text = "Port2 Load";
             Calibration_Calibrate_2PortCal_Reflection_Port2_Load.IsShowTextBox = true;
 
-            Calibration_Calibrate_2PortCal_Reflection_Cancle.Text = "Cancle";
+            Calibration_Calibrate_2PortCal_Reflection_Cancel.Text = "Cancle";
 
             Calibration_Calibrate_2PortCal_Reflection_Setup = new ToolStripItem[]{
                 new ToolStripControlHost(Calibration_Calibrate_2PortCal_Reflection_Port1_Open),
@@ -687,16 +687,16 @@ namespace VectorStarExpand
                 new ToolStripControlHost(Calibration_Calibrate_2PortCal_Reflection_Port2_Open),
                 new ToolStripControlHost(Calibration_Calibrate_2PortCal_Reflection_Port2_Short),
                 new ToolStripControlHost(Calibration_Calibrate_2PortCal_Reflection_Port2_Load),
-                new ToolStripControlHost(Calibration_Calibrate_2PortCal_Reflection_Cancle)
+                new ToolStripControlHost(Calibration_Calibrate_2PortCal_Reflection_Cancel)
             };
 
             Calibration_Calibrate_2PortCal_Transmission_Port12.Text = "Port12 Thru";
             Calibration_Calibrate_2PortCal_Transmission_Port12.IsShowTextBox = true;
-            Calibration_Calibrate_2PortCal_Transmission_Cancle.Text = "Cancle";
+            Calibration_Calibrate_2PortCal_Transmission_Cancel.Text = "Cancle";
 
             Calibration_Calibrate_2PortCal_Transmission_Setup = new ToolStripItem[]{
                 new ToolStripControlHost(Calibration_Calibrate_2PortCal_Transmission_Port12),
-                new ToolStripControlHost(Calibration_Calibrate_2PortCal_Transmission_Cancle)
+                new ToolStripControlHost(Calibration_Calibrate_2PortCal_Transmission_Cancel)
             };
 
 
@@ -832,7 +832,7 @@ namespace VectorStarExpand
 
             Marker_MoreMarkers.Text = "More Markers";
             Marker_MoreMarkers.IsShowTextBox = true;
-            Marker_AllMarersOFF.Text = "All OFF";
+            Marker_AllMarkersOFF.Text = "All OFF";
             Marker_RefMarker.Text = "Ref Marker";
             Marker_RefMarker.IsShowTextBox = true;
             Marker_RefMarker.IsEnableInput = true;
@@ -853,7 +853,7 @@ namespace VectorStarExpand
                 new ToolStripControlHost(Marker_Marker7),
                 new ToolStripControlHost(Marker_Marker8),
                 new ToolStripControlHost(Marker_Marker9),
-                new ToolStripControlHost(Marker_AllMarersOFF)};
+                new ToolStripControlHost(Marker_AllMarkersOFF)};
 
             MarkerSearch_Max.Text = "Max";
             MarkerSearch_Max.IsShowEllipse = true;
@@ -922,27 +922,27 @@ namespace VectorStarExpand
 
 
             // Response - S11
-            Respnose_S11.Text = "S11";
-            Respnose_S11.IsShowTextBox = false;
-            Respnose_S11.IsShowEllipse = true;
+            Response_S11.Text = "S11";
+            Response_S11.IsShowTextBox = false;
+            Response_S11.IsShowEllipse = true;
             // Response - S12
-            Respnose_S12.Text = "S12";
-            Respnose_S12.IsShowTextBox = false;
-            Respnose_S12.IsShowEllipse = true;
+            Response_S12.Text = "S12";
+            Response_S12.IsShowTextBox = false;
+            Response_S12.IsShowEllipse = true;
             // Response - S21
-            Respnose_S21.Text = "S21";
-            Respnose_S21.IsShowTextBox = false;
-            Respnose_S21.IsShowEllipse = true;
+            Response_S21.Text = "S21";
+            Response_S21.IsShowTextBox = false;
+            Response_S21.IsShowEllipse = true;
             // Response - S22
-            Respnose_S22.Text = "S22";
-            Respnose_S22.IsShowTextBox = false;
-            Respnose_S22.IsShowEllipse = true;
+            Response_S22.Text = "S22";
+            Response_S22.IsShowTextBox = false;
+            Response_S22.IsShowEllipse = true;
             // The measurement page lists only the four S-parameters, in S11, S12, S21, S22 order.
             MeasurementSetup = new ToolStripItem[]{
-                new ToolStripControlHost(Respnose_S11),
-                new ToolStripControlHost(Respnose_S12),
-                new ToolStripControlHost(Respnose_S21),
-                new ToolStripControlHost(Respnose_S22)};
+                new ToolStripControlHost(Response_S11),
+                new ToolStripControlHost(Response_S12),
+                new ToolStripControlHost(Response_S21),
+                new ToolStripControlHost(Response_S22)};
 
 
             Analysis_LimitTest.Text = "Limit Test";
@@ -1057,9 +1057,9 @@ namespace VectorStarExpand
 
 
             // "Response"
-            m_Measurement.Backalivable = true;
-            m_Measurement.Nextalivable = false;
-            m_Measurement.Homealivable = true;
+            m_Measurement.BackAvailable = true;
+            m_Measurement.NextAvailable = false;
+            m_Measurement.HomeAvailable = true;
             m_Measurement.MenuTitle = "Measurement";
             m_Measurement.MenuItems = MeasurementSetup;
             // Every page item receives the same m_HomeMenuItems array, so the home button on any
@@ -1073,9 +1073,9 @@ namespace VectorStarExpand
 
 
             // "Analysis"
-            m_Analysis.Backalivable = true;
-            m_Analysis.Nextalivable = false;
-            m_Analysis.Homealivable = true;
+            m_Analysis.BackAvailable = true;
+            m_Analysis.NextAvailable = false;
+            m_Analysis.HomeAvailable = true;
             m_Analysis.MenuTitle = "Analysis";
             m_Analysis.MenuItems = AnalysisSetup;
             m_Analysis.HomeMenuItems = m_HomeMenuItems;
@@ -1084,9 +1084,9 @@ namespace VectorStarExpand
 
 
             // "Analysis - Ripple Test"
-            Analysis_RippleTest.Backalivable = true;
-            Analysis_RippleTest.Nextalivable = false;
-            Analysis_RippleTest.Homealivable = true;
+            Analysis_RippleTest.BackAvailable = true;
+            Analysis_RippleTest.NextAvailable = false;
+            Analysis_RippleTest.HomeAvailable = true;
             Analysis_RippleTest.MenuItems = Analysis_RippleTestSetup;
             Analysis_RippleTest.HomeMenuItems = m_HomeMenuItems;
             // Ripple Test is the second level under Analysis. Its own sub-pages (Band, Value and
@@ -1096,9 +1096,9 @@ namespace VectorStarExpand
 
 
             // "Analysis - Ripple Test - Ripple Band"
-            Analysis_RippleTest_Band.Backalivable = true;
-            Analysis_RippleTest_Band.Nextalivable = false;
-            Analysis_RippleTest_Band.Homealivable = true;
+            Analysis_RippleTest_Band.BackAvailable = true;
+            Analysis_RippleTest_Band.NextAvailable = false;
+            Analysis_RippleTest_Band.HomeAvailable = true;
             Analysis_RippleTest_Band.MenuItems = Analysis_RippleTest_BandSetup;
             Analysis_RippleTest_Band.HomeMenuItems = m_HomeMenuItems;
             // The ripple sub-pages never set a MenuTitle, unlike the Display and Calibration
@@ -1108,9 +1108,9 @@ namespace VectorStarExpand
 
 
             // "Analysis - Ripple Test - Ripple Value"
-            Analysis_RippleTest_Value.Backalivable = true;
-            Analysis_RippleTest_Value.Nextalivable = false;
-            Analysis_RippleTest_Value.Homealivable = true;
+            Analysis_RippleTest_Value.BackAvailable = true;
+            Analysis_RippleTest_Value.NextAvailable = false;
+            Analysis_RippleTest_Value.HomeAvailable = true;
             // Select
             Analysis_RippleTest_Value.MenuItems = Analysis_RippleTest_ValueSetup;
             Analysis_RippleTest_Value.HomeMenuItems = m_HomeMenuItems;
@@ -1119,9 +1119,9 @@ namespace VectorStarExpand
 
 
             // "Analysis - Ripple Test - Edit Ripple Limit"
-            Analysis_RippleTest_EditLimit.Backalivable = true;
-            Analysis_RippleTest_EditLimit.Nextalivable = false;
-            Analysis_RippleTest_EditLimit.Homealivable = true;
+            Analysis_RippleTest_EditLimit.BackAvailable = true;
+            Analysis_RippleTest_EditLimit.NextAvailable = false;
+            Analysis_RippleTest_EditLimit.HomeAvailable = true;
             Analysis_RippleTest_EditLimit.MenuItems = Analysis_RippleTest_EditLimitSetup;
             Analysis_RippleTest_EditLimit.HomeMenuItems = m_HomeMenuItems;
             Analysis_RippleTest_EditLimit.MotherItem_TB = Analysis_RippleTest;
@@ -1129,9 +1129,9 @@ namespace VectorStarExpand
 
 
             // "Response - Format"
-            m_Format.Backalivable = true;
-            m_Format.Nextalivable = false;
-            m_Format.Homealivable = true;
+            m_Format.BackAvailable = true;
+            m_Format.NextAvailable = false;
+            m_Format.HomeAvailable = true;
             m_Format.MenuTitle = "Format";
             m_Format.MenuItems = FormatSetup;
             m_Format.HomeMenuItems = m_HomeMenuItems;
@@ -1139,9 +1139,9 @@ namespace VectorStarExpand
             m_Format.Click += new EventHandler(m_Format_Click);
 
             // "Response - Scale"
-            m_Scale.Backalivable = true;
-            m_Scale.Nextalivable = false;
-            m_Scale.Homealivable = true;
+            m_Scale.BackAvailable = true;
+            m_Scale.NextAvailable = false;
+            m_Scale.HomeAvailable = true;
             m_Scale.MenuTitle = "Scale";
             m_Scale.MenuItems = ScaleSetup;
             m_Scale.HomeMenuItems = m_HomeMenuItems;
@@ -1150,36 +1150,36 @@ namespace VectorStarExpand
 
 
             // "Response - Display"
-            m_Display.Backalivable = true;
-            m_Display.Nextalivable = false;
-            m_Display.Homealivable = true;
+            m_Display.BackAvailable = true;
+            m_Display.NextAvailable = false;
+            m_Display.HomeAvailable = true;
             m_Display.MenuTitle = "Display";
             m_Display.MenuItems = DisplaySetup;
             m_Display.HomeMenuItems = m_HomeMenuItems;
             m_Display.MotherItem_TB = null;
             m_Display.Click += new EventHandler(m_Display_Click);
             // "Response - Display - Allocate Channels"
-            Display_AllocateChannels.Backalivable = true;
-            Display_AllocateChannels.Nextalivable = false;
-            Display_AllocateChannels.Homealivable = true;
+            Display_AllocateChannels.BackAvailable = true;
+            Display_AllocateChannels.NextAvailable = false;
+            Display_AllocateChannels.HomeAvailable = true;
             Display_AllocateChannels.MenuTitle = "Allocate\nChannels";
             Display_AllocateChannels.MenuItems = Display_AllocateChannelsSetup;
             Display_AllocateChannels.HomeMenuItems = m_HomeMenuItems;
             Display_AllocateChannels.MotherItem_TB = m_Display;
             Display_AllocateChannels.Click += new EventHandler(Display_AllocateChannels_Click);
             // "Response - Display - Number of Traces"
-            Display_NumberOfTraces.Backalivable = true;
-            Display_NumberOfTraces.Nextalivable = false;
-            Display_NumberOfTraces.Homealivable = true;
+            Display_NumberOfTraces.BackAvailable = true;
+            Display_NumberOfTraces.NextAvailable = false;
+            Display_NumberOfTraces.HomeAvailable = true;
             Display_NumberOfTraces.MenuTitle = "Number of Traces";
             Display_NumberOfTraces.MenuItems = Display_NumberOfTracesSetup;
             Display_NumberOfTraces.HomeMenuItems = m_HomeMenuItems;
             Display_NumberOfTraces.MotherItem_TB = m_Display;
             Display_NumberOfTraces.Click += new EventHandler(Display_NumberOfTraces_Click);
             // "Response - Display - Allocate Traces"
-            Display_AllocateTraces.Backalivable = true;
-            Display_AllocateTraces.Nextalivable = false;
-            Display_AllocateTraces.Homealivable = true;
+            Display_AllocateTraces.BackAvailable = true;
+            Display_AllocateTraces.NextAvailable = false;
+            Display_AllocateTraces.HomeAvailable = true;
             Display_AllocateTraces.MenuTitle = "Allocate\nTraces";
             Display_AllocateTraces.MenuItems = Display_AllocateTracesSetup;
             Display_AllocateTraces.HomeMenuItems = m_HomeMenuItems;
@@ -1187,9 +1187,9 @@ namespace VectorStarExpand
             Display_AllocateTraces.Click += new EventHandler(Display_AllocateTraces_Click);
 
             // "Average"
-            m_Average.Backalivable = true;
-            m_Average.Nextalivable = false;
-            m_Average.Homealivable = true;
+            m_Average.BackAvailable = true;
+            m_Average.NextAvailable = false;
+            m_Average.HomeAvailable = true;
             m_Average.MenuTitle = "Average";
             m_Average.MenuItems = AverageSetup;
             m_Average.HomeMenuItems = m_HomeMenuItems;
@@ -1197,9 +1197,9 @@ namespace VectorStarExpand
             m_Average.Click += new EventHandler(m_Average_Click);
 
             // "Calibration"
-            m_Calibration.Backalivable = true;
-            m_Calibration.Nextalivable = false;
-            m_Calibration.Homealivable = true;
+            m_Calibration.BackAvailable = true;
+            m_Calibration.NextAvailable = false;
+            m_Calibration.HomeAvailable = true;
             m_Calibration.MenuTitle = "Calibration";
             m_Calibration.MenuItems = CalibrationSetup;
             m_Calibration.HomeMenuItems = m_HomeMenuItems;
@@ -1207,9 +1207,9 @@ namespace VectorStarExpand
             m_Calibration.Click += new EventHandler(m_Calibration_Click);
             // "Calibration - Calibrate"
             Calibration_Calibrate.Text = "Calibrate";
-            Calibration_Calibrate.Nextalivable = false;
-            Calibration_Calibrate.Backalivable = true;
-            Calibration_Calibrate.Homealivable = true;
+            Calibration_Calibrate.NextAvailable = false;
+            Calibration_Calibrate.BackAvailable = true;
+            Calibration_Calibrate.HomeAvailable = true;
             Calibration_Calibrate.MenuTitle = "Calibrate";
             Calibration_Calibrate.MenuItems = Calibration_Calibrate_Setup;
             Calibration_Calibrate.HomeMenuItems = m_HomeMenuItems;
@@ -1219,18 +1219,18 @@ namespace VectorStarExpand
             Calibration_Calibrate.MotherItem_TB = m_Calibration;
             Calibration_Calibrate.Click += new EventHandler(Calibration_Calibrate_Click);
             // "Calibration - Calibrate - 1Port Cal"
-            Calibration_Calibrate_1PortCal.Nextalivable = false;
-            Calibration_Calibrate_1PortCal.Backalivable = true;
-            Calibration_Calibrate_1PortCal.Homealivable = true;
+            Calibration_Calibrate_1PortCal.NextAvailable = false;
+            Calibration_Calibrate_1PortCal.BackAvailable = true;
+            Calibration_Calibrate_1PortCal.HomeAvailable = true;
             Calibration_Calibrate_1PortCal.MenuTitle = "1-Port Cal";
             Calibration_Calibrate_1PortCal.MenuItems = Calibration_Calibrate_1PortCal_Setup;
             Calibration_Calibrate_1PortCal.HomeMenuItems = m_HomeMenuItems;
             Calibration_Calibrate_1PortCal.MotherItem_TB = Calibration_Calibrate;
             Calibration_Calibrate_1PortCal.Click += new EventHandler(Calibration_Calibrate_1PortCal_Click);
 
-            Calibration_Calibrate_1PortCal_SelectPort.Nextalivable = false;
-            Calibration_Calibrate_1PortCal_SelectPort.Backalivable = true;
-            Calibration_Calibrate_1PortCal_SelectPort.Homealivable = true;
+            Calibration_Calibrate_1PortCal_SelectPort.NextAvailable = false;
+            Calibration_Calibrate_1PortCal_SelectPort.BackAvailable = true;
+            Calibration_Calibrate_1PortCal_SelectPort.HomeAvailable = true;
             Calibration_Calibrate_1PortCal_SelectPort.MenuTitle = "Select Port";
             Calibration_Calibrate_1PortCal_SelectPort.MenuItems = Calibration_Calibrate_1PortCal_SelectPort_Setup;
             Calibration_Calibrate_1PortCal_SelectPort.HomeMenuItems = m_HomeMenuItems;
@@ -1240,9 +1240,9 @@ namespace VectorStarExpand
             Calibration_Calibrate_1PortCal_SelectPort.Click += new EventHandler(Calibration_Calibrate_1PortCal_SelectPort_Click);
 
             // "Calibration - Calibrate - 2Port Cal"
-            Calibration_Calibrate_2PortCal.Nextalivable = false;
-            Calibration_Calibrate_2PortCal.Backalivable = true;
-            Calibration_Calibrate_2PortCal.Homealivable = true;
+            Calibration_Calibrate_2PortCal.NextAvailable = false;
+            Calibration_Calibrate_2PortCal.BackAvailable = true;
+            Calibration_Calibrate_2PortCal.HomeAvailable = true;
             Calibration_Calibrate_2PortCal.MenuTitle = "2-Port Cal";
             Calibration_Calibrate_2PortCal.MenuItems = Calibration_Calibrate_2PortCal_Setup;
             Calibration_Calibrate_2PortCal.HomeMenuItems = m_HomeMenuItems;
@@ -1250,9 +1250,9 @@ namespace VectorStarExpand
             Calibration_Calibrate_2PortCal.Click += new EventHandler(Calibration_Calibrate_2PortCal_Click);
 
             // "Calibration - Calibrate - 2Port Cal - Reflection"
-            Calibration_Calibrate_2PortCal_Reflection.Nextalivable = false;
-            Calibration_Calibrate_2PortCal_Reflection.Backalivable = true;
-            Calibration_Calibrate_2PortCal_Reflection.Homealivable = true;
+            Calibration_Calibrate_2PortCal_Reflection.NextAvailable = false;
+            Calibration_Calibrate_2PortCal_Reflection.BackAvailable = true;
+            Calibration_Calibrate_2PortCal_Reflection.HomeAvailable = true;
             Calibration_Calibrate_2PortCal_Reflection.MenuTitle = "Reflection";
             Calibration_Calibrate_2PortCal_Reflection.MenuItems = Calibration_Calibrate_2PortCal_Reflection_Setup;
             Calibration_Calibrate_2PortCal_Reflection.HomeMenuItems = m_HomeMenuItems;
@@ -1262,9 +1262,9 @@ namespace VectorStarExpand
             Calibration_Calibrate_2PortCal_Reflection.Click += new EventHandler(Calibration_Calibrate_2PortCal_Reflection_Click);
 
             // "Calibration - Calibrate - 2Port Cal - Transmission"
-            Calibration_Calibrate_2PortCal_Transmission.Nextalivable = false;
-            Calibration_Calibrate_2PortCal_Transmission.Backalivable = true;
-            Calibration_Calibrate_2PortCal_Transmission.Homealivable = true;
+            Calibration_Calibrate_2PortCal_Transmission.NextAvailable = false;
+            Calibration_Calibrate_2PortCal_Transmission.BackAvailable = true;
+            Calibration_Calibrate_2PortCal_Transmission.HomeAvailable = true;
             Calibration_Calibrate_2PortCal_Transmission.MenuTitle = "Transmission";
             Calibration_Calibrate_2PortCal_Transmission.MenuItems = Calibration_Calibrate_2PortCal_Transmission_Setup;
             Calibration_Calibrate_2PortCal_Transmission.HomeMenuItems = m_HomeMenuItems;
@@ -1273,54 +1273,54 @@ namespace VectorStarExpand
 
 
             // "Stimulus"
-            m_Stimulus.Nextalivable = false;
-            m_Stimulus.Backalivable = true;
-            m_Stimulus.Homealivable = true;
+            m_Stimulus.NextAvailable = false;
+            m_Stimulus.BackAvailable = true;
+            m_Stimulus.HomeAvailable = true;
             m_Stimulus.MenuItems = StimulusSetup;
             m_Stimulus.HomeMenuItems = m_HomeMenuItems;
             m_Stimulus.MotherItem_TB = null;
             m_Stimulus.Click += new EventHandler(m_Stimulus_Click);
 
             // "Sweep Setup"
-            m_SweepSetup.Nextalivable = false;
-            m_SweepSetup.Backalivable = true;
-            m_SweepSetup.Homealivable = true;
+            m_SweepSetup.NextAvailable = false;
+            m_SweepSetup.BackAvailable = true;
+            m_SweepSetup.HomeAvailable = true;
             m_SweepSetup.MenuItems = SweepSetupSetup;
             m_SweepSetup.HomeMenuItems = m_HomeMenuItems;
             m_SweepSetup.MotherItem_TB = null;
             m_SweepSetup.Click += new EventHandler(m_SweepSetup_Click);
 
             // "Trigger"
-            m_Trigger.Nextalivable = false;
-            m_Trigger.Backalivable = true;
-            m_Trigger.Homealivable = true;
+            m_Trigger.NextAvailable = false;
+            m_Trigger.BackAvailable = true;
+            m_Trigger.HomeAvailable = true;
             m_Trigger.MenuItems = TriggerSetup;
             m_Trigger.HomeMenuItems = m_HomeMenuItems;
             m_Trigger.MotherItem_TB = null;
             m_Trigger.Click += new EventHandler(m_Trigger_Click);
 
             // "Marker"
-            m_Marker.Nextalivable = false;
-            m_Marker.Backalivable = true;
-            m_Marker.Homealivable = true;
+            m_Marker.NextAvailable = false;
+            m_Marker.BackAvailable = true;
+            m_Marker.HomeAvailable = true;
             m_Marker.MenuItems = MarkerSetup;
             m_Marker.HomeMenuItems = m_HomeMenuItems;
             m_Marker.MotherItem_TB = null;
             m_Marker.Click += new EventHandler(m_Marker_Click);
 
             // "Marker Search"
-            m_MarkerSearch.Nextalivable = false;
-            m_MarkerSearch.Backalivable = true;
-            m_MarkerSearch.Homealivable = true;
+            m_MarkerSearch.NextAvailable = false;
+            m_MarkerSearch.BackAvailable = true;
+            m_MarkerSearch.HomeAvailable = true;
             m_MarkerSearch.MenuItems = MarkerSearchSetup;
             m_MarkerSearch.HomeMenuItems = m_HomeMenuItems;
             m_MarkerSearch.MotherItem_TB = null;
             m_MarkerSearch.Click += new EventHandler(m_MarkerSearch_Click);
 
             // "Marker Function"
-            m_MarkerFunction.Nextalivable = false;
-            m_MarkerFunction.Backalivable = true;
-            m_MarkerFunction.Homealivable = true;
+            m_MarkerFunction.NextAvailable = false;
+            m_MarkerFunction.BackAvailable = true;
+            m_MarkerFunction.HomeAvailable = true;
             m_MarkerFunction.MenuItems = MarkerFunctionSetup;
             m_MarkerFunction.HomeMenuItems = m_HomeMenuItems;
             m_MarkerFunction.MotherItem_TB = null;
@@ -1335,7 +1335,7 @@ namespace VectorStarExpand
             this.label_MenuTitle.Text = "VNA";
 
             // The panel opens on the home page, so back, next and home are hidden until a sub-page
-            // is entered. Each page item sets its own Backalivable, Nextalivable and Homealivable
+            // is entered. Each page item sets its own BackAvailable, NextAvailable and HomeAvailable
             // flags.
             this.ToolStripButton_back.Visible = false;
             this.ToolStripButton_next.Visible = false;

@@ -76,10 +76,10 @@ namespace Tests
             Ui.Press(m.Calibration_Calibrate_2PortCal_Reflection);
             foreach (Control tStandard in new Control[] { m.Calibration_Calibrate_2PortCal_Reflection_Port1_Open, m.Calibration_Calibrate_2PortCal_Reflection_Port1_Short, m.Calibration_Calibrate_2PortCal_Reflection_Port1_Load, m.Calibration_Calibrate_2PortCal_Reflection_Port2_Open, m.Calibration_Calibrate_2PortCal_Reflection_Port2_Short, m.Calibration_Calibrate_2PortCal_Reflection_Port2_Load })
                 Ui.Press(tStandard);
-            Ui.Press(m.Calibration_Calibrate_2PortCal_Reflection_Cancle);
+            Ui.Press(m.Calibration_Calibrate_2PortCal_Reflection_Cancel);
             Ui.Press(m.Calibration_Calibrate_2PortCal_Transmission);
             Ui.Press(m.Calibration_Calibrate_2PortCal_Transmission_Port12);
-            Ui.Press(m.Calibration_Calibrate_2PortCal_Transmission_Cancle);
+            Ui.Press(m.Calibration_Calibrate_2PortCal_Transmission_Cancel);
             Ui.Press(m.Calibration_Calibrate_2PortCal_Done);
             Assert.Empty(iErrors);
             Assert.Equal("1", Remote.Query(":SENS1:CORR:STAT?"));

@@ -35,7 +35,7 @@ namespace Tests
         public void MeasurementS21OnTrace1()
         {
             Ui.Press(iApp.Menu.m_Measurement);
-            Ui.Press(iApp.Menu.Respnose_S21);
+            Ui.Press(iApp.Menu.Response_S21);
             Assert.Equal("S21 LogM", Ui.Run(() => iApp.Chart(1).Series["Tr1"].LegendText));
             Assert.Equal("S21", iApp.Menu.m_Measurement.ItemValue.Text);
             Assert.Equal(new[] { "S12", "S21", "S22" }, Enumerable.Range(1, Remote.GetMeasuementCount(1)).Select(i => Remote.GetMeasurementSPara(i, 1)));

@@ -56,7 +56,7 @@ namespace Tests
             Assert.True(tRow.Enabled);
             Assert.Equal(new[] { ">", "M1", "3.5 GHz" }, Ui.Run(() => tRow.Cells.Take(3).Select(c => c.Text).ToArray()));
 
-            Ui.Press(iApp.Menu.Marker_AllMarersOFF);
+            Ui.Press(iApp.Menu.Marker_AllMarkersOFF);
             Assert.Equal(0, Marker("Tr1", 1).MarkerSize);
             Assert.False(tRow.Enabled);
             Assert.Equal("", iApp.Menu.Marker_Marker1.ItemValue.Text);
@@ -174,7 +174,7 @@ namespace Tests
             Assert.Equal("ON", iApp.Menu.MarkerSearch_Tracking.ItemValue.Text);
             // S21's maximum is in its pass band, where S11 has its minimum.
             Ui.Press(iApp.Menu.m_Measurement);
-            Ui.Press(iApp.Menu.Respnose_S21);
+            Ui.Press(iApp.Menu.Response_S21);
             Assert.True(Ui.WaitFor(() => Math.Abs(Marker("Tr1", 1).XValue - 3.5e9) < 0.3e9 && Marker("Tr1", 1).XValue == FreqOfExtreme("Tr1", 0, true)));
         }
     }

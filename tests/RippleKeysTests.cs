@@ -21,7 +21,7 @@ namespace Tests
             Fixture.Reset();
             iApp = new App(Fixture);
             Ui.Press(iApp.Menu.m_Measurement);
-            Ui.Press(iApp.Menu.Respnose_S21);
+            Ui.Press(iApp.Menu.Response_S21);
             Ui.Press(iApp.Menu.m_Analysis);
             Ui.Press(iApp.Menu.Analysis_RippleTest);
             Ui.Press(iApp.Menu.Analysis_RippleTest_State);

@@ -47,9 +47,9 @@ namespace BaseMenu
             if (tItem.HomeMenuItems != null)
                 _HomeMenuItems = tItem.HomeMenuItems;
             ShowPage(tItem.MenuItems, string.IsNullOrEmpty(tItem.MenuTitle) ? tItem.Text : tItem.MenuTitle);
-            ToolStripButton_back.Visible = tItem.Backalivable;
-            ToolStripButton_next.Visible = tItem.Nextalivable;
-            ToolStripButton_home.Visible = tItem.Homealivable;
+            ToolStripButton_back.Visible = tItem.BackAvailable;
+            ToolStripButton_next.Visible = tItem.NextAvailable;
+            ToolStripButton_home.Visible = tItem.HomeAvailable;
         }
 
         /// <summary>

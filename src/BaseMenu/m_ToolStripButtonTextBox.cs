@@ -26,9 +26,9 @@ namespace BaseMenu
         private ToolStripItem[] _MenuItems = null;
         private ToolStripItem[] _HomeMenuItems = null;
         private string _MenuTitle = "";
-        private bool _Backalivable = false;
-        private bool _Nextalivable = false;
-        private bool _Homealivable = false;
+        private bool _BackAvailable = false;
+        private bool _NextAvailable = false;
+        private bool _HomeAvailable = false;
         private bool _IsMouseOver = false;
 
         public m_ToolStripButtonTextBox()
@@ -114,20 +114,20 @@ namespace BaseMenu
             get { return _MenuTitle; }
             set { _MenuTitle = value; }
         }
-        public bool Backalivable
+        public bool BackAvailable
         {
-            get { return _Backalivable; }
-            set { _Backalivable = value; }
+            get { return _BackAvailable; }
+            set { _BackAvailable = value; }
         }
-        public bool Nextalivable
+        public bool NextAvailable
         {
-            get { return _Nextalivable; }
-            set { _Nextalivable = value; }
+            get { return _NextAvailable; }
+            set { _NextAvailable = value; }
         }
-        public bool Homealivable
+        public bool HomeAvailable
         {
-            get { return _Homealivable; }
-            set { _Homealivable = value; }
+            get { return _HomeAvailable; }
+            set { _HomeAvailable = value; }
         }
         #endregion
 
