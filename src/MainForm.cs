@@ -66,7 +66,7 @@ namespace VectorStarExpand
             MarkerItems = new m_ToolStripButtonTextBox[] { m.Marker_Marker1, m.Marker_Marker2, m.Marker_Marker3, m.Marker_Marker4, m.Marker_Marker5, m.Marker_Marker6, m.Marker_Marker7, m.Marker_Marker8, m.Marker_Marker9 };
             ChannelControl.ActiveEvent += new ChannelControl.Active_EventHandler(ChannelControl_ActiveEvent);
             ChannelControl.DoubleClickEvent += new ChannelControl.DoubleClick_EventHandler(ChannelControl_DoubleClickEvent);
-            ChannelControl.NeedUpdateRipperViewer += new ChannelControl.NeedUpdateRipperViewer_EventHandler(ChannelControl_NeedUpdateRipperViewer);
+            ChannelControl.NeedUpdateRippleViewer += new ChannelControl.NeedUpdateRippleViewer_EventHandler(ChannelControl_NeedUpdateRippleViewer);
             ChannelControl.TraceActived += new ChannelControl.TraceActived_EventHandler(ChannelControl_TraceActived);
             InputToolStrip.Submit += new InputToolStrip.Confirm_EventHandler(InputToolStrip_Submit);
             AddInputSettings();
@@ -82,7 +82,7 @@ namespace VectorStarExpand
             {
                 ChannelControl.ActiveEvent -= new ChannelControl.Active_EventHandler(ChannelControl_ActiveEvent);
                 ChannelControl.DoubleClickEvent -= new ChannelControl.DoubleClick_EventHandler(ChannelControl_DoubleClickEvent);
-                ChannelControl.NeedUpdateRipperViewer -= new ChannelControl.NeedUpdateRipperViewer_EventHandler(ChannelControl_NeedUpdateRipperViewer);
+                ChannelControl.NeedUpdateRippleViewer -= new ChannelControl.NeedUpdateRippleViewer_EventHandler(ChannelControl_NeedUpdateRippleViewer);
                 ChannelControl.TraceActived -= new ChannelControl.TraceActived_EventHandler(ChannelControl_TraceActived);
                 InputToolStrip.Submit -= new InputToolStrip.Confirm_EventHandler(InputToolStrip_Submit);
                 if (components != null)
@@ -583,7 +583,7 @@ namespace VectorStarExpand
             editingChannel = null;
         }
 
-        private void ChannelControl_NeedUpdateRipperViewer(object sender, EventArgs e)
+        private void ChannelControl_NeedUpdateRippleViewer(object sender, EventArgs e)
         {
             if (sender == editingChannel)
                 FillBands(false);

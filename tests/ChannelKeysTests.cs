@@ -38,7 +38,7 @@ namespace Tests
             Ui.Press(iApp.Menu.Response_S21);
             Assert.Equal("S21 LogM", Ui.Run(() => iApp.Chart(1).Series["Tr1"].LegendText));
             Assert.Equal("S21", iApp.Menu.m_Measurement.ItemValue.Text);
-            Assert.Equal(new[] { "S12", "S21", "S22" }, Enumerable.Range(1, Remote.GetMeasuementCount(1)).Select(i => Remote.GetMeasurementSPara(i, 1)));
+            Assert.Equal(new[] { "S12", "S21", "S22" }, Enumerable.Range(1, Remote.GetMeasurementCount(1)).Select(i => Remote.GetMeasurementSPara(i, 1)));
             // Tr1 now shares S21's data with Tr3, and every other trace keeps its own: S22 still
             // has its match at 3.5 GHz.
             Assert.True(Ui.WaitFor(() => iApp.Values(1, "Tr1").SequenceEqual(iApp.Values(1, "Tr3")) && iApp.Values(1, "Tr1")[200] > -3 && iApp.Values(1, "Tr4")[200] < -15));
@@ -94,7 +94,7 @@ namespace Tests
             Ui.Press(iApp.Menu.Display_NumberOfTraces_2);
             Assert.Equal(new[] { "Tr1", "Tr2" }, Ui.Run(() => iApp.Chart(1).Series.Where(s => s.Name.StartsWith("Tr")).Select(s => s.Name).ToArray()));
             Assert.Equal("2", iApp.Menu.Display_NumberOfTraces.ItemValue.Text);
-            Assert.Equal(2, Remote.GetMeasuementCount(1));
+            Assert.Equal(2, Remote.GetMeasurementCount(1));
 
             Ui.Press(iApp.Menu.Display_AllocateChannels);
             Ui.Press(iApp.Menu.Display_AllocateChannels_2Block);

@@ -30,7 +30,7 @@ namespace VectorStarExpand.Display
         public delegate void MarkerFontChanged_EventHandler(object sender, EventArgs e);
 
         //declare events here
-        public static event NeedRelayout_EventHandler NeedRRelayoutEvent;
+        public static event NeedRelayout_EventHandler NeedRelayoutEvent;
         public static event UpdateChannelInforEvent_EventHandler UpdateChannelInfor;
         public static event UpdateCalibrationInforEvent_EventHandler UpdateCalibrationInforEvent;
         public static event TriggerSweep_EventHandler TriggerSweepEvent;
@@ -236,9 +236,9 @@ namespace VectorStarExpand.Display
                 {
                     _TraceCount = value;
                     IsSuspendSweep = true;
-                    if (NeedRRelayoutEvent != null)
+                    if (NeedRelayoutEvent != null)
                     {
-                        NeedRRelayoutEvent(this, null);
+                        NeedRelayoutEvent(this, null);
                     }
                 }
 

@@ -22,13 +22,13 @@ namespace VectorStarExpand.Display
     {
         public delegate void Active_EventHandler(object sender, EventArgs e);
         public delegate void DoubleClick_EventHandler(object sender, EventArgs e);
-        public delegate void NeedUpdateRipperViewer_EventHandler(object sender, EventArgs e);
+        public delegate void NeedUpdateRippleViewer_EventHandler(object sender, EventArgs e);
         public delegate void TraceActived_EventHandler(object sender, EventArgs e);
         private delegate void iDelegate(string message);
 
         public static event Active_EventHandler ActiveEvent;
         public static event DoubleClick_EventHandler DoubleClickEvent;
-        public static event NeedUpdateRipperViewer_EventHandler NeedUpdateRipperViewer;
+        public static event NeedUpdateRippleViewer_EventHandler NeedUpdateRippleViewer;
         public static event TraceActived_EventHandler TraceActived;
 
         private System.Windows.Forms.Panel panel1;
@@ -39,13 +39,13 @@ namespace VectorStarExpand.Display
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel_IFBW;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel_StopFreq;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel_CalStatus;
-        private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel_Warnning;
+        private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel_Warning;
         private System.Windows.Forms.Timer timer_Analysis;
-        private System.Windows.Forms.Timer timer_UpdaeGUI;
+        private System.Windows.Forms.Timer timer_UpdateGUI;
         private System.Windows.Forms.Timer timer_TrackMarker;
         private System.ComponentModel.IContainer components = null;
 
-        private Predicate<DataPoint> ruthFinder;
+        private Predicate<DataPoint> targetFinder;
         private Predicate<DataPoint> analysisFinder;
         private string _ChannelName = "CHX";
         private ChartArea activeChartArea = null;
@@ -205,7 +205,7 @@ namespace VectorStarExpand.Display
             {
                 // The CHConfig events are static: a disposed channel must stop answering them.
                 CHConfig.UpdateChannelInfor -= new CHConfig.UpdateChannelInforEvent_EventHandler(CHConfig_UpdateChannelInfor);
-                CHConfig.NeedRRelayoutEvent -= new CHConfig.NeedRelayout_EventHandler(CHConfig_NeedRRelayoutEvent);
+                CHConfig.NeedRelayoutEvent -= new CHConfig.NeedRelayout_EventHandler(CHConfig_NeedRelayoutEvent);
                 CHConfig.TriggerSweepEvent -= new CHConfig.TriggerSweep_EventHandler(CHConfig_TriggerSweepEvent);
                 CHConfig.AlignMarkersEvent -= new CHConfig.AlignMarkerTable_EventHandler(CHConfig_AlignMarkersEvent);
                 CHConfig.HideShowTracesEvent -= new CHConfig.HideShowTrace_EventHandler(CHConfig_HideShowTracesEvent);
@@ -230,9 +230,9 @@ namespace VectorStarExpand.Display
             this.toolStripStatusLabel_IFBW = new System.Windows.Forms.ToolStripStatusLabel();
             this.toolStripStatusLabel_StopFreq = new System.Windows.Forms.ToolStripStatusLabel();
             this.toolStripStatusLabel_CalStatus = new System.Windows.Forms.ToolStripStatusLabel();
-            this.toolStripStatusLabel_Warnning = new System.Windows.Forms.ToolStripStatusLabel();
+            this.toolStripStatusLabel_Warning = new System.Windows.Forms.ToolStripStatusLabel();
             this.timer_Analysis = new System.Windows.Forms.Timer(this.components);
-            this.timer_UpdaeGUI = new System.Windows.Forms.Timer(this.components);
+            this.timer_UpdateGUI = new System.Windows.Forms.Timer(this.components);
             this.timer_TrackMarker = new System.Windows.Forms.Timer(this.components);
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.chart1)).BeginInit();
@@ -285,7 +285,7 @@ namespace VectorStarExpand.Display
             this.toolStripStatusLabel_IFBW,
             this.toolStripStatusLabel_StopFreq,
             this.toolStripStatusLabel_CalStatus,
-            this.toolStripStatusLabel_Warnning});
+            this.toolStripStatusLabel_Warning});
             this.statusStrip_ChannelStatus.Location = new System.Drawing.Point(0, 388);
             this.statusStrip_ChannelStatus.Name = "statusStrip_ChannelStatus";
             this.statusStrip_ChannelStatus.Size = new System.Drawing.Size(404, 22);
@@ -336,23 +336,23 @@ namespace VectorStarExpand.Display
             this.toolStripStatusLabel_CalStatus.Size = new System.Drawing.Size(38, 17);
             this.toolStripStatusLabel_CalStatus.Text = "Corr";
             // 
-            // toolStripStatusLabel_Warnning
+            // toolStripStatusLabel_Warning
             // 
-            this.toolStripStatusLabel_Warnning.AutoToolTip = true;
-            this.toolStripStatusLabel_Warnning.BorderSides = System.Windows.Forms.ToolStripStatusLabelBorderSides.All;
-            this.toolStripStatusLabel_Warnning.BorderStyle = System.Windows.Forms.Border3DStyle.Sunken;
-            this.toolStripStatusLabel_Warnning.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
-            this.toolStripStatusLabel_Warnning.Name = "toolStripStatusLabel_Warnning";
-            this.toolStripStatusLabel_Warnning.Size = new System.Drawing.Size(16, 17);
-            this.toolStripStatusLabel_Warnning.Text = "!";
+            this.toolStripStatusLabel_Warning.AutoToolTip = true;
+            this.toolStripStatusLabel_Warning.BorderSides = System.Windows.Forms.ToolStripStatusLabelBorderSides.All;
+            this.toolStripStatusLabel_Warning.BorderStyle = System.Windows.Forms.Border3DStyle.Sunken;
+            this.toolStripStatusLabel_Warning.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolStripStatusLabel_Warning.Name = "toolStripStatusLabel_Warning";
+            this.toolStripStatusLabel_Warning.Size = new System.Drawing.Size(16, 17);
+            this.toolStripStatusLabel_Warning.Text = "!";
             // 
             // timer_Analysis
             // 
             this.timer_Analysis.Tick += new System.EventHandler(this.timer_Analysis_Tick);
             // 
-            // timer_UpdaeGUI
+            // timer_UpdateGUI
             // 
-            this.timer_UpdaeGUI.Tick += new System.EventHandler(this.timer_UpdaeGUI_Tick);
+            this.timer_UpdateGUI.Tick += new System.EventHandler(this.timer_UpdateGUI_Tick);
             // 
             // timer_TrackMarker
             // 
@@ -384,7 +384,7 @@ namespace VectorStarExpand.Display
         {
             InitializeComponent();
             CHConfig.UpdateChannelInfor += new CHConfig.UpdateChannelInforEvent_EventHandler(CHConfig_UpdateChannelInfor);
-            CHConfig.NeedRRelayoutEvent += new CHConfig.NeedRelayout_EventHandler(CHConfig_NeedRRelayoutEvent);
+            CHConfig.NeedRelayoutEvent += new CHConfig.NeedRelayout_EventHandler(CHConfig_NeedRelayoutEvent);
             CHConfig.TriggerSweepEvent += new CHConfig.TriggerSweep_EventHandler(CHConfig_TriggerSweepEvent);
             CHConfig.AlignMarkersEvent += new CHConfig.AlignMarkerTable_EventHandler(CHConfig_AlignMarkersEvent);
             CHConfig.HideShowTracesEvent += new CHConfig.HideShowTrace_EventHandler(CHConfig_HideShowTracesEvent);
@@ -524,7 +524,7 @@ namespace VectorStarExpand.Display
             iTraceList.Clear();
             // The trace count is read from the instrument before layout, because AllocateTraces
             // creates that many traces.
-            iCHConfig.TraceCount = Remote.GetMeasuementCount(iCHConfig.ChannelIndex);
+            iCHConfig.TraceCount = Remote.GetMeasurementCount(iCHConfig.ChannelIndex);
             // Layout runs with the LayoutType the channel holds, and that stays the stored layout,
             // so that a restart draws the areas as they are drawn here.
             AllocateTraces(iCHConfig.LayoutType, true);
@@ -700,7 +700,7 @@ namespace VectorStarExpand.Display
                 UpdateTrace();
             }
         }
-        void CHConfig_NeedRRelayoutEvent(object sender, EventArgs e)
+        void CHConfig_NeedRelayoutEvent(object sender, EventArgs e)
         {
             AllocateTraces(iCHConfig.LayoutType, true);
             UpdateFreqList();
@@ -733,7 +733,7 @@ namespace VectorStarExpand.Display
             try
             {
                 LegendCellColumn cellNearBorder = null;
-                LegendCellColumn cellTaceName = null;
+                LegendCellColumn cellTraceName = null;
                 LegendCellColumn cellMeasurements = null;
                 LegendCellColumn ripple_Text = null;
                 LegendCellColumn ripple_Result = null;
@@ -775,15 +775,15 @@ namespace VectorStarExpand.Display
                     cellNearBorder = new LegendCellColumn();
                     cellNearBorder.ColumnType = LegendCellColumnType.Text;
                     cellNearBorder.Text = "";
-                    cellTaceName = new LegendCellColumn();
-                    cellTaceName.ColumnType = LegendCellColumnType.Text;
-                    cellTaceName.Text = "#SERIESNAME";
+                    cellTraceName = new LegendCellColumn();
+                    cellTraceName.ColumnType = LegendCellColumnType.Text;
+                    cellTraceName.Text = "#SERIESNAME";
                     cellMeasurements = new LegendCellColumn();
                     cellMeasurements.ColumnType = LegendCellColumnType.Text;
                     cellMeasurements.Text = "#LEGENDTEXT";
 
                     tTrace.titleLegend.CellColumns.Add(cellNearBorder);
-                    tTrace.titleLegend.CellColumns.Add(cellTaceName);
+                    tTrace.titleLegend.CellColumns.Add(cellTraceName);
                     tTrace.titleLegend.CellColumns.Add(cellMeasurements);
                     // Title legends are named "TrN", the same as their series. Code elsewhere
                     // matches legends and series by these names and by "ML"/"Analysis" prefixes.
@@ -882,12 +882,12 @@ namespace VectorStarExpand.Display
         public void UpdateFreqList()
         {
 
-            bool ackWhoGetLocker = false;
+            bool isLockTaken = false;
             try
             {
                 // The wait gives up after 3 s and the rebuild runs anyway. The mutex is released
                 // only if it was actually taken.
-                ackWhoGetLocker = iMutex.WaitOne(3000);
+                isLockTaken = iMutex.WaitOne(3000);
                 // Points are evenly spaced from StartFreq to StopFreq inclusive. For example, 1
                 // MHz to 101 MHz with 201 points gives 0.5 MHz steps. SweepPoints must be at least
                 // 2.
@@ -911,7 +911,7 @@ namespace VectorStarExpand.Display
             }
             finally
             {
-                if (ackWhoGetLocker) iMutex.ReleaseMutex();
+                if (isLockTaken) iMutex.ReleaseMutex();
             }
         }
 
@@ -923,13 +923,13 @@ namespace VectorStarExpand.Display
             iLegend.Position.Width = 12;
         }
         //layout
-        public void DoAllocateTraces(bool IsRenewval = true)
+        public void DoAllocateTraces(bool IsRenewal = true)
         {
             int index;
             ChartArea tChartArea;
             int tChartCount, ltChartCount;
             Legend tLegend;
-            if (IsRenewval)
+            if (IsRenewal)
             {
                 chart1.Series.Clear();
                 chart1.Legends.Clear();
@@ -998,7 +998,7 @@ namespace VectorStarExpand.Display
                 tChartCount++;
             }
             // A re-layout without renewal keeps the active area, trace and marker.
-            if (IsRenewval)
+            if (IsRenewal)
             {
                 activeChartArea = chart1.ChartAreas[0];
                 activeTrace = iTraceList[0];
@@ -1059,16 +1059,16 @@ namespace VectorStarExpand.Display
             iChartArea.InnerPlotPosition.Height = 99;
         }
 
-        public void AllocateTraces(LayoutType iLayoutType, bool IsRenewval = true)
+        public void AllocateTraces(LayoutType iLayoutType, bool IsRenewal = true)
         {
-            bool ackWhoGetLocker = false;
+            bool isLockTaken = false;
             try
             {
-                ackWhoGetLocker = iMutex.WaitOne(1000);
+                isLockTaken = iMutex.WaitOne(1000);
                 iCHConfig.LayoutType = iLayoutType;
                 int intColumn = 1;
                 int intRow = 1;
-                if (IsRenewval)
+                if (IsRenewal)
                     chart1.ChartAreas.Clear();
                 switch (iLayoutType)
                 {
@@ -1089,7 +1089,7 @@ namespace VectorStarExpand.Display
                         intColumn = 2;
                         break;
                 }
-                if (IsRenewval)
+                if (IsRenewal)
                 {
                     // Chart areas are reused from ChartArea_List, which only grows. Switching back
                     // to a larger layout therefore reuses the same area objects and names.
@@ -1103,7 +1103,7 @@ namespace VectorStarExpand.Display
                 {
                     for (int j = 0; j < intRow; j++)
                     {
-                        if (IsRenewval)
+                        if (IsRenewal)
                             chart1.ChartAreas.Add(ChartArea_List[TraceIndex]);
                         chart1.ChartAreas[TraceIndex].Position.Auto = false;
                         // Areas are laid out in percent of the chart, with gap percent between
@@ -1117,16 +1117,16 @@ namespace VectorStarExpand.Display
                         // at Y = 0, 33 and 66.
                         chart1.ChartAreas[TraceIndex].Position.Height = (100 - intColumn * gap) / intColumn;
                         chart1.ChartAreas[TraceIndex].Position.Y = i * (chart1.ChartAreas[TraceIndex].Position.Height + gap);
-                        if (IsRenewval)
+                        if (IsRenewal)
                             ChartAreaSetup(chart1.ChartAreas[TraceIndex]);
                         TraceIndex++;
                     }
                 }
-                // New trace objects are created only on renewal. A re-layout with IsRenewval false
+                // New trace objects are created only on renewal. A re-layout with IsRenewal false
                 // just repositions the existing areas and legends.
-                if (IsRenewval)
+                if (IsRenewal)
                     CreateTraceLines(iCHConfig.TraceCount);
-                DoAllocateTraces(IsRenewval);
+                DoAllocateTraces(IsRenewal);
             }
             catch (Exception)
             {
@@ -1134,7 +1134,7 @@ namespace VectorStarExpand.Display
             }
             finally
             {
-                if (ackWhoGetLocker)
+                if (isLockTaken)
                     iMutex.ReleaseMutex();
             }
         }
@@ -1153,7 +1153,7 @@ namespace VectorStarExpand.Display
             // The analysis and GUI timers run only while a sweep worker is alive. The worker's
             // finally block disables them again.
             timer_Analysis.Enabled = true;
-            timer_UpdaeGUI.Enabled = true;
+            timer_UpdateGUI.Enabled = true;
         }
         private void DoUpdateDataWorking(object sender, DoWorkEventArgs e)
         {
@@ -1265,7 +1265,7 @@ namespace VectorStarExpand.Display
                 BeginInvoke((MethodInvoker)delegate
                 {
                     timer_Analysis.Enabled = false;
-                    timer_UpdaeGUI.Enabled = false;
+                    timer_UpdateGUI.Enabled = false;
                 });
             }
         }
@@ -1324,8 +1324,8 @@ namespace VectorStarExpand.Display
                             if (activeTrace.traceSeries != null)
                             {
                                 ClearMarkerLabel(activeTrace.traceSeries);
-                                ruthFinder = OnTarget(iCHConfig.TargetSearchValue);
-                                List<DataPoint> theDataPointList = activeTrace.traceSeries.Points.ToList<DataPoint>().FindAll(ruthFinder);
+                                targetFinder = OnTarget(iCHConfig.TargetSearchValue);
+                                List<DataPoint> theDataPointList = activeTrace.traceSeries.Points.ToList<DataPoint>().FindAll(targetFinder);
                                 foreach (DataPoint tPoint in theDataPointList)
                                 {
                                     tPoint.MarkerSize = 5;
@@ -1693,8 +1693,8 @@ namespace VectorStarExpand.Display
                     if (activeTrace.traceSeries != null)
                     {
                         ClearMarkerLabel(activeTrace.traceSeries);
-                        ruthFinder = OnTarget(targetValue);
-                        List<DataPoint> theDataPointList = activeTrace.traceSeries.Points.ToList<DataPoint>().FindAll(ruthFinder);
+                        targetFinder = OnTarget(targetValue);
+                        List<DataPoint> theDataPointList = activeTrace.traceSeries.Points.ToList<DataPoint>().FindAll(targetFinder);
                         foreach (DataPoint tPoint in theDataPointList)
                         {
                             tPoint.MarkerSize = 5;
@@ -1789,8 +1789,8 @@ namespace VectorStarExpand.Display
                                 // before the marker's index qualify, and FindIndex returns the
                                 // first one from the left.
                                 Predicate<DataPoint> tOnTarget = OnTarget(targetValue);
-                                ruthFinder = new Predicate<DataPoint>(p => (tOnTarget(p) && ActiveMarker.Series.Points.IndexOf(p) < pointIndex));
-                                pointIndex = (ActiveMarker.Series.Points.ToList<DataPoint>()).FindIndex(ruthFinder);
+                                targetFinder = new Predicate<DataPoint>(p => (tOnTarget(p) && ActiveMarker.Series.Points.IndexOf(p) < pointIndex));
+                                pointIndex = (ActiveMarker.Series.Points.ToList<DataPoint>()).FindIndex(targetFinder);
                                 if (pointIndex >= 0)
                                 {
                                     ActiveMarker.DataPoint.XValue = ActiveMarker.Series.Points[pointIndex].XValue;
@@ -1874,8 +1874,8 @@ namespace VectorStarExpand.Display
                                 // Only points after the marker's index qualify. The first match to
                                 // the right of the marker wins.
                                 Predicate<DataPoint> tOnTarget = OnTarget(targetValue);
-                                ruthFinder = new Predicate<DataPoint>(p => (tOnTarget(p) && ActiveMarker.Series.Points.IndexOf(p) > pointIndex));
-                                pointIndex = (ActiveMarker.Series.Points.ToList<DataPoint>()).FindIndex(ruthFinder);
+                                targetFinder = new Predicate<DataPoint>(p => (tOnTarget(p) && ActiveMarker.Series.Points.IndexOf(p) > pointIndex));
+                                pointIndex = (ActiveMarker.Series.Points.ToList<DataPoint>()).FindIndex(targetFinder);
                                 if (pointIndex >= 0)
                                 {
                                     ActiveMarker.DataPoint.XValue = ActiveMarker.Series.Points[pointIndex].XValue;
@@ -2299,7 +2299,7 @@ namespace VectorStarExpand.Display
             else
                 toolStripStatusLabel_CalStatus.Text = "OFF";
         }
-        private void UpdateWarnningInfor(string Infor)
+        private void UpdateWarningInfor(string Infor)
         {
             toolStripStatusLabel_IFBW.Text = Infor;
         }
@@ -2876,9 +2876,9 @@ namespace VectorStarExpand.Display
                     // analysis tick, once per trace.
                     if (IsEditingRippleLimit)
                     {
-                        if (NeedUpdateRipperViewer != null)
+                        if (NeedUpdateRippleViewer != null)
                         {
-                            NeedUpdateRipperViewer(this, e);
+                            NeedUpdateRippleViewer(this, e);
                         }
                     }
                     ackItem++;
@@ -2931,7 +2931,7 @@ namespace VectorStarExpand.Display
         }
         #endregion
 
-        private void timer_UpdaeGUI_Tick(object sender, EventArgs e)
+        private void timer_UpdateGUI_Tick(object sender, EventArgs e)
         {
             UpdateChart("");
         }

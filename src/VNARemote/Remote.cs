@@ -230,7 +230,7 @@ namespace VNARemote
         {
             Write(":CALC" + ch + ":PAR:COUN " + Count);
         }
-        public static int GetMeasuementCount(int ch)
+        public static int GetMeasurementCount(int ch)
         {
             return QueryInt(":CALC" + ch + ":PAR:COUN?");
         }
