@@ -277,7 +277,7 @@ namespace VectorStarExpand.Display
             {
                 // The title is measured with a 495-pixel wrap width, and the label gets 5 extra
                 // pixels of padding.
-                SizeF size = graphics.MeasureString(label_Title.Text, label_Title.Font, (int)495);
+                SizeF size = graphics.MeasureString(label_Title.Text, label_Title.Font, 495);
                 label_Title.Width = (int)Math.Round(size.Width, 0) + 5;
             }
         }
@@ -537,9 +537,9 @@ namespace VectorStarExpand.Display
         /// <summary>
         /// Sets the raw text without formatting; it is parsed on the next read of Value.
         /// </summary>
-        public void GetInputText(string context)
+        public void SetInputText(string text)
         {
-            textBox1.Text = context;
+            textBox1.Text = text;
         }
 
     }
