@@ -665,7 +665,7 @@ namespace VectorStarExpand.Display
             {
                 switch (CalType)
                 {
-                    case 11:
+                    case ANVNA.VAL_ANRITSU_VNA_CALIBRATION_TYPE_FULLTWOPORT:
                         {
                             VNARemote.Remote.SetupCalibration(true, true, ChannelIndex, true, true, CalType, CalMethod, CalLineType);
                             break;

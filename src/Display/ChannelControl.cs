@@ -411,12 +411,10 @@ namespace VectorStarExpand.Display
         }
         void CHConfig_HideShowTracesEvent(object sender, EventArgs e)
         {
-            Series tSeries;
             if (iCHConfig.IsShowMultiTrace)
             {
-                foreach (Series tSerie in chart1.Series)
+                foreach (Series tSeries in chart1.Series)
                 {
-                    tSeries = tSerie;
                     // Transparent colour marks a hidden trace; showing restores the colour from
                     // the title legend.
                     if (tSeries.Color == System.Drawing.Color.Transparent)
@@ -430,9 +428,8 @@ namespace VectorStarExpand.Display
             {
                 if (activeTrace.traceSeries != null)
                 {
-                    foreach (Series tSerie in chart1.Series)
+                    foreach (Series tSeries in chart1.Series)
                     {
-                        tSeries = tSerie;
                         // In single-trace mode only the other traces in the active area are
                         // hidden. Traces in other areas keep their state.
                         if (tSeries.ChartArea == activeChartArea.Name)
@@ -926,9 +923,7 @@ namespace VectorStarExpand.Display
         public void DoAllocateTraces(bool IsRenewal = true)
         {
             int index;
-            ChartArea tChartArea;
             int tChartCount, ltChartCount;
-            Legend tLegend;
             if (IsRenewal)
             {
                 chart1.Series.Clear();
@@ -937,9 +932,8 @@ namespace VectorStarExpand.Display
                 index = 0;
                 while (index < iCHConfig.TraceCount)
                 {
-                    foreach (ChartArea chartarea in chart1.ChartAreas)
+                    foreach (ChartArea tChartArea in chart1.ChartAreas)
                     {
-                        tChartArea = chartarea;
                         if (index >= iCHConfig.TraceCount)
                         {
                             break;
@@ -975,13 +969,11 @@ namespace VectorStarExpand.Display
             }
             tChartCount = 0;
 
-            foreach (ChartArea chartarea in chart1.ChartAreas)
+            foreach (ChartArea tChartArea in chart1.ChartAreas)
             {
-                tChartArea = chartarea;
                 ltChartCount = 0;
-                foreach (Legend legend in chart1.Legends)
+                foreach (Legend tLegend in chart1.Legends)
                 {
-                    tLegend = legend;
                     if (tLegend.DockedToChartArea == tChartArea.Name && tLegend.Name.Contains("Tr"))
                     {
                         // The title legends of one area are stacked 2 % apart at its top-left. The
@@ -1006,9 +998,8 @@ namespace VectorStarExpand.Display
                 activeTrace.titleLegend.CellColumns[1].BackColor = activeTrace.titleLegend.ForeColor;
                 activeTrace.titleLegend.CellColumns[1].ForeColor = System.Drawing.SystemColors.ControlText;
             }
-            foreach (Legend legend in chart1.Legends)
+            foreach (Legend tLegend in chart1.Legends)
             {
-                tLegend = legend;
                 if (!tLegend.IsDockedInsideChartArea)
                 {
                     // Only one title legend keeps the highlighted name cell, and that one belongs
@@ -1194,7 +1185,7 @@ namespace VectorStarExpand.Display
                         }
                         catch (Exception tE)
                         {
-                            throw new Exception(tE.Message.ToString());
+                            throw new Exception(tE.Message);
                         }
 
                         // The points are written on the user-interface thread, which also draws and
@@ -1239,7 +1230,7 @@ namespace VectorStarExpand.Display
                                 }
                                 catch (Exception tE)
                                 {
-                                    throw new Exception(tE.Message.ToString());
+                                    throw new Exception(tE.Message);
                                 }
 
                             }
@@ -2460,7 +2451,7 @@ namespace VectorStarExpand.Display
             }
             catch (Exception tE)
             {
-                throw new Exception(tE.Message.ToString());
+                throw new Exception(tE.Message);
             }
         }
         protected override void OnPaint(PaintEventArgs e)
@@ -2616,8 +2607,8 @@ namespace VectorStarExpand.Display
             {
                 // The range is centred on zero, spanning Divisions × interval. 10 divisions of 10
                 // give −50 to +50.
-                iChartArea.AxisY.Maximum = Convert.ToDouble(Divisions * iChartArea.AxisY.MajorGrid.Interval * 0.5);
-                iChartArea.AxisY.Minimum = Convert.ToDouble(-Divisions * iChartArea.AxisY.MajorGrid.Interval * 0.5);
+                iChartArea.AxisY.Maximum = Divisions * iChartArea.AxisY.MajorGrid.Interval * 0.5;
+                iChartArea.AxisY.Minimum = -Divisions * iChartArea.AxisY.MajorGrid.Interval * 0.5;
             }
             catch (Exception e)
             {
@@ -2632,8 +2623,8 @@ namespace VectorStarExpand.Display
                 // The interval is set before Max/Min are computed, because they are derived from
                 // it.
                 iChartArea.AxisY.MajorGrid.Interval = ScalePerDiv;
-                iChartArea.AxisY.Maximum = Convert.ToDouble(Divisions * iChartArea.AxisY.MajorGrid.Interval * 0.5);
-                iChartArea.AxisY.Minimum = Convert.ToDouble(-Divisions * iChartArea.AxisY.MajorGrid.Interval * 0.5);
+                iChartArea.AxisY.Maximum = Divisions * iChartArea.AxisY.MajorGrid.Interval * 0.5;
+                iChartArea.AxisY.Minimum = -Divisions * iChartArea.AxisY.MajorGrid.Interval * 0.5;
             }
             catch (Exception e)
             {
@@ -2794,7 +2785,7 @@ namespace VectorStarExpand.Display
                     tActiveTrace.markerLegend.Position.Width = 70;
                     // The minimum auto-fit size matches the chosen font size, so the table text
                     // does not shrink below it.
-                    tActiveTrace.markerLegend.AutoFitMinFontSize = (int)Convert.ToInt16(iCHConfig.MarkerFontSize);
+                    tActiveTrace.markerLegend.AutoFitMinFontSize = Convert.ToInt16(iCHConfig.MarkerFontSize);
                      tActiveTrace.markerLegend.Font = new Font(tActiveTrace.markerLegend.Font.FontFamily, (float)iCHConfig.MarkerFontSize, FontStyle.Regular);
                      if (iCHConfig.IsMarkerTableAlign)
                         tActiveTrace.markerLegend.Position.Auto = true;
@@ -2909,7 +2900,7 @@ namespace VectorStarExpand.Display
                     // The band includes both StartStimulus and EndStimulus. The ripple is the
                     // peak-to-peak spread of Y inside the band, for example max −1.2 and min −3.0
                     // give 1.8.
-                    analysisFinder = (Predicate<DataPoint>)(p => p.XValue >= eBand.StartStimulus && p.XValue <= eBand.EndStimulus);
+                    analysisFinder = p => p.XValue >= eBand.StartStimulus && p.XValue <= eBand.EndStimulus;
                     tAnalysisDataPointList = (iTrace.traceSeries.Points.ToList<DataPoint>()).FindAll(analysisFinder);
                     tAnalysisSeries.Points.Clear();
                     foreach (DataPoint tDP in tAnalysisDataPointList)
